@@ -1,0 +1,18 @@
+using BL.Constructor.ModelTiering.Engine;
+using BL.Core.Interface;
+using BL.Utility.Logging;
+using RFCommon;
+
+namespace ASTRO.ModelTiering.Special
+{
+    /// <summary>
+    /// All stands for constraints that apply to both portable and mobile models.
+    /// </summary>
+    public enum ModelTypes
+    {
+        Portable,
+        Mobile,
+        All
+    }
+    public delegate bool OptionGatingConstraint(FeatureSetConstraints instance);
+}
