@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Pritatro.CommonCPS.Server;
+using CommonDBConstants = Pritatro.CommonCPS.Server.CommonDBConstants;
 using System.Globalization;
 using ASTRO.Utility;
 using BL.Core.Interface;
@@ -1949,7 +1949,7 @@ namespace ASTRO.ModelTiering.Special
         /// </summary>
         /// <param name="acpField">The field instance having its Default property set</param>
         /// <returns>The converted value</returns>
-        internal int GetFieldValue(IField acpField)
+        internal int GetFieldValue(INode acpField)
         {
             // The value is read from DefaultOriginal, not from Default, so defaults written
             // earlier through SetFieldValue do not change what this returns.

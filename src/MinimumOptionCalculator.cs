@@ -5,7 +5,7 @@ using BL.Core.Interface;
 using Pritatro.CommonCPS.Server.CommonDBConstants;
 using Pritatro.CommonCPS.Server.EntityModel;
 using Pritatro.CommonCPS.Server.EntityModel.GenericModel;
-using BL.Constructor.ModelTiering.Factory.SelectMVOFactory;
+using BL.Constructor.ModelTiering.Factory;
 
 namespace ASTRO.ModelTiering.Special
 {
@@ -155,6 +155,15 @@ namespace ASTRO.ModelTiering.Special
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// Runs the rule on the given instance rather than on the object it was bound to, so that it
+        /// reads that instance's record and option id and its messages land in that instance.
+        /// </summary>
+        private bool Execute(FeatureSetConstraints instance, OptionGatingConstraint constraint, IBLDocument doc)
+        {
+            return (bool)constraint.Method.Invoke(instance, new object[] { instance });
         }
 
     }

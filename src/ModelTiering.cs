@@ -7,7 +7,6 @@ using ASTRO.ModelTiering.Special.Utility;
 using ASTRO.Utility;
 using ASTRO.Utility.Flashport;
 using BL.Compile.Core.Ish.Layouts;
-using BL.Compile.Engine;
 using BL.Constructor.Interface;
 using BL.Constructor.ModelTiering;
 using BL.Constructor.ModelTiering.Engine;

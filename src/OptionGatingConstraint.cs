@@ -1,7 +1,5 @@
 using BL.Constructor.ModelTiering.Engine;
 using BL.Core.Interface;
-using BL.Utility.Logging;
-using RFCommon;
 
 namespace ASTRO.ModelTiering.Special
 {

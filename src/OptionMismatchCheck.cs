@@ -3,7 +3,6 @@
 using System;
 using System.Linq;
 using BL.Utility;
-using BL.Compile.Engine;
 using BL.Core.Interface;
 using Pritatro.CommonCPS.Server.CommonDBConstants;
 using BL.Constructor.Interface;

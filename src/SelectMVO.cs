@@ -14,7 +14,7 @@ using ASTRO.Utility;
 using CPS.Utility.Ish;
 using Pritatro.Common.CustomException;
 using ASTRO.Utility.Flashport;
-using BL.Compile.Core.Ish;
+using BL.Compile.Core.Ish.Layouts;
 using ASTRO.ModelTiering.Special.Utility;
 using System.Globalization;
 namespace ASTRO.ModelTiering.Special
@@ -199,8 +199,8 @@ namespace ASTRO.ModelTiering.Special
             Dictionary<OptionDesc, bool> result = new Dictionary<OptionDesc, bool>();
 
             byte[] decodeResult = new byte[12];
-            FlashcodeDecoder.Decode(flashCode, out decodeResult);
-            // Decode reports its result through an out array, so its length is checked again here;
+            FlashcodeDecoder.Decode(flashCode, ref decodeResult);
+            // Decode reports its result through a ref array, so its length is checked again here;
             // anything other than exactly 12 bytes is treated as an invalid option code.
             if (decodeResult == null||decodeResult.Length!=12)
             {

@@ -1,9 +1,6 @@
 using BL.Core.Interface;
 using BL.Utility;
-using BL.Utility.CrossCutting.LogUtil;
-using BL.Utility.Logging;
 using Pritatro.CommonCPS.Server.EntityModel;
-using RFCommon;
 using System.Collections.Generic;
 
 namespace ASTRO.ModelTiering.Special.AliasBuilder

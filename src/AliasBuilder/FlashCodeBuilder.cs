@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using Pritatro.CommonCPS.Server.EntityModel;
 using Pritatro.Common.CustomException;
 using Pritatro.CommonCPS.Server.CommonDBConstants;
-using BL.Utility.Logging;
 using BL.Core.Interface;
-using RFCommon;
-using BL.Utility.CrossCutting.LogUtil;
 using BL.Utility;
 
 namespace ASTRO.ModelTiering.Special.AliasBuilder

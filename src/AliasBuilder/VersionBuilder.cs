@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BL.Utility.Logging;
 using BL.Constructor.ModelTiering;
 using BL.Core.Interface;
 using BL.Utility;

@@ -1,10 +1,6 @@
-using BL.Core.BOProviders;
 using BL.Core.Interface;
-using BL.Core.RecordSet;
 using BL.Utility;
-using BL.Utility.Logging;
-using RFCommon;
-using ASTRO.RadioFeatures.Consts;
+using static ASTRO.RadioFeatures.Consts;
 using System.Linq;
 
 namespace ASTRO.ModelTiering.Special.OptionMismatch

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BL.Utility;
-using ASTRO.RadioFeatures.Consts;
 using EntityModel.RM;
 using ASTRO.Utility;
 
