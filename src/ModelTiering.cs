@@ -266,6 +266,7 @@ namespace ASTRO.ModelTiering.Special
       string s1 = "R05";
       string s2 = "R06";
       string s3 = "R11";
+      string s4 = "R17";
       bool flag1 = false;
       bool flag2 = false;
       bool flag3 = false;
@@ -276,10 +277,11 @@ namespace ASTRO.ModelTiering.Special
           s1 = this.m_strVersion;
           s2 = this.m_strVersion;
           s3 = this.m_strVersion;
+          s4 = this.m_strVersion;
         }
         // Characters 1 and 2 of the version are the major number. "R09.02.00" gives 9, which sets
-        // LT_5 and LT_6 false and LT_11 and LT_17 true. For other actions the defaults R05, R06
-        // and R11 make all of them false.
+        // LT_5 and LT_6 false and LT_11 and LT_17 true. For other actions the defaults R05, R06,
+        // R11 and R17 make all of them false.
         int num1 = s1.Substring(1, 2).TryParseEx<int>();
         int num2 = s2.Substring(1, 2).TryParseEx<int>();
         int num3 = s3.Substring(1, 2).TryParseEx<int>();
@@ -289,7 +291,7 @@ namespace ASTRO.ModelTiering.Special
         optList.Add("SOURCE_CPG_VERSION_LT_5", flag1);
         optList.Add("SOURCE_CPG_VERSION_LT_6", flag2);
         optList.Add("SOURCE_CPG_VERSION_LT_11", flag3);
-        optList.Add("SOURCE_CPG_VERSION_LT_17", flag3);
+        optList.Add("SOURCE_CPG_VERSION_LT_17", s4.Substring(1, 2).TryParseEx<int>() < 17);
       }
       catch
       {
@@ -300,6 +302,7 @@ namespace ASTRO.ModelTiering.Special
         optList.Add("SOURCE_CPG_VERSION_LT_5", false);
         optList.Add("SOURCE_CPG_VERSION_LT_6", false);
         optList.Add("SOURCE_CPG_VERSION_LT_11", false);
+        optList.Add("SOURCE_CPG_VERSION_LT_17", false);
       }
     }
 

@@ -407,7 +407,7 @@ namespace ASTRO.ModelTiering.Special
             {
                 // SmartZone was purchased but remote desktop was not, while the configuration uses
                 // remote desktop. This gives a mismatch entry.
-                if (radioHasRemoteDesktop && codeplugHasSmartZone)  
+                if (radioHasRemoteDesktop && codeplugHasSmartZone && !codeplugHasRemoteDesktop)
                 {
                     Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
                     noteBook1.Visible = true;
