@@ -163,7 +163,7 @@ namespace ASTRO.ModelTiering.Special
         /// </summary>
         private bool Execute(FeatureSetConstraints instance, OptionGatingConstraint constraint, IBLDocument doc)
         {
-            return (bool)constraint.Method.Invoke(instance, new object[] { instance });
+            return ((OptionGatingConstraint)constraint.Method.CreateDelegate(typeof(OptionGatingConstraint), instance))(instance);
         }
 
     }

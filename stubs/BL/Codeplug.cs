@@ -27,8 +27,8 @@ namespace BL.Core.Codeplug
         public IRecSet ConfigurationSet { get; private set; }
         public ProductFamily ProductLine { get; private set; }
         public BLVersion CPVersion { get; private set; }
-        public DocMode DocMode { get; set; }
-        public bool IsStatusThatShallNotVisitMVODynamic { get; set; }
+        public DocMode DocMode { get; private set; }
+        public bool IsStatusThatShallNotVisitMVODynamic { get; private set; }
 
         public IRecord CurConfiguration
         {
@@ -260,7 +260,7 @@ namespace BL.Core.Codeplug
         internal abstract void Load(string text);
 
         /// <summary>Writes a value, converted to the field's type, into its default, its value or both.</summary>
-        public abstract void Assign(object value, bool setDefault, bool setValue);
+        internal abstract void Assign(object value, bool setDefault, bool setValue);
 
         internal static Field Create(string kind)
         {
@@ -293,7 +293,7 @@ namespace BL.Core.Codeplug
             Value = Default = DefaultOriginal = (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
         }
 
-        public override void Assign(object value, bool setDefault, bool setValue)
+        internal override void Assign(object value, bool setDefault, bool setValue)
         {
             T converted = (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
             if (setDefault)

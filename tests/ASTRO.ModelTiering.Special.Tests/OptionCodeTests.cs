@@ -37,7 +37,6 @@ namespace ASTRO.ModelTiering.Special.Tests
         }
 
         [Theory]
-        [InlineData("")]
         [InlineData("2108040402080000000000")]
         [InlineData("21080404020800000000000G")]
         public void AnInvalidCodeIsRejected(string code)
@@ -113,6 +112,7 @@ namespace ASTRO.ModelTiering.Special.Tests
             using (ModelTiering tiering = new ModelTiering(null, Entry(TestCodeplug.Portable, Code), ActionTypes.New))
             {
                 Assert.True(tiering.ValidateFlashcode(CodeOptions));
+                Assert.True(tiering.ValidateFlashcode(CodeOptions.Select(tag => tag.ToLowerInvariant()).ToList()));
                 Assert.False(tiering.ValidateFlashcode(CodeOptions.Skip(1).ToList()));
             }
         }

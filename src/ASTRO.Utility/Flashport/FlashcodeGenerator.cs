@@ -8,23 +8,23 @@ namespace ASTRO.Utility.Flashport
     {
         /// <summary>
         /// Sets the field of each named option of the table to that option's value and writes the
-        /// 12 bytes as 24 upper-case hexadecimal digits. Names the table does not hold set nothing.
-        /// The table, already built for the model, decides which options a portable or Freon radio has.
+        /// 12 bytes as 24 upper-case hexadecimal digits. Names match the table's in any case; a
+        /// name it does not hold sets nothing. The table, already built for the model, decides
+        /// which options a portable or Freon radio has.
         /// </summary>
         public static string CalculateFlashcodeByHOption(FlashcodeTable table, List<string> hOptions, bool isPortable, bool isFreon)
         {
             byte[] bytes = new byte[12];
             foreach (string name in hOptions)
             {
-                Option option = table.FLASHcode.GetOptionByName(name);
+                Option option = table.FLASHcode.GetOptionByName(name.ToUpperInvariant());
                 if (option == null)
                 {
                     continue;
                 }
-                int index = (option.Position - 1) / 8;
                 int lowestBit = option.Mask.BitOffset - option.Mask.BitSize + 1;
                 int fieldMask = ((1 << option.Mask.BitSize) - 1) << lowestBit;
-                bytes[index] = (byte)((bytes[index] & ~fieldMask) | ((option.BitsValue << lowestBit) & fieldMask));
+                bytes[option.ByteOffset - 1] = (byte)((bytes[option.ByteOffset - 1] & ~fieldMask) | ((option.BitsValue << lowestBit) & fieldMask));
             }
             return Convert.ToHexString(bytes);
         }
