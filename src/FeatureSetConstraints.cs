@@ -384,7 +384,7 @@ namespace ASTRO.ModelTiering.Special
             if (fppEnable != null && fppEnable.Value) {
                 _msgRepository.SendOptionMismatchMessage(fppEnable, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
             }
-            return fppEnable.Value;
+            return fppEnable != null && fppEnable.Value;
         }
         
         /// <summary>
@@ -764,7 +764,7 @@ namespace ASTRO.ModelTiering.Special
             {
                 _msgRepository.SendOptionMismatchMessage(bluetooth, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
             }
-            return bluetooth.Value;
+            return bluetooth != null && bluetooth.Value;
         }
 
         [MustHaveSets(RadioName.DataWide)]
@@ -775,7 +775,7 @@ namespace ASTRO.ModelTiering.Special
             if (wifiEnable != null && wifiEnable.Value) {
                 _msgRepository.SendOptionMismatchMessage(wifiEnable, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
             }
-            return wifiEnable.Value;
+            return wifiEnable != null && wifiEnable.Value;
         }
 
         /// <summary>
@@ -882,7 +882,7 @@ namespace ASTRO.ModelTiering.Special
             {
                 _msgRepository.SendOptionMismatchMessage(packetData, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
             }
-            return packetData.Value;
+            return packetData != null && packetData.Value;
         }
 
         [MustHaveSets(RadioName.ASTRO25TrunkingSystem)]

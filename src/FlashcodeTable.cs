@@ -375,8 +375,8 @@ namespace ASTRO.ModelTiering.Special
             }
 
 
-            // This message is shared by every primary band entry below. Each band is told apart by
-            // its value, not by its text.
+            // This message is shared by every non-Freon primary band entry below, and is set again
+            // there after a Freon block. Each band is told apart by its value, not by its text.
             option_SafetyMessage = "RadInfoLabtoolPrimaryBands_A23987";
             if (this.IsMobileOrNoMVO())
             {
@@ -443,6 +443,7 @@ namespace ASTRO.ModelTiering.Special
                 // the Freon block above are added.
                 if ((!this.IsFreon() && ! string.IsNullOrEmpty(modelNumber)) || string.IsNullOrEmpty(modelNumber))
                 {
+                    option_SafetyMessage = "RadInfoLabtoolPrimaryBands_A23987";
                     // Byte 3 (1 byte)
                     // 7/800 MHz
                     trueFieldLayout = new BL.Compile.Core.Ish.Layouts.IntFieldLayout("_7_800_MHz_Primary_Band", TypeCode.Byte, 3, 4, 5); // b4:b5
@@ -597,6 +598,7 @@ namespace ASTRO.ModelTiering.Special
                 // the value 7.
                 if ((!this.IsFreon() && !string.IsNullOrEmpty(modelNumber)) || string.IsNullOrEmpty(modelNumber))
                 {
+                    option_SafetyMessage = "RadInfoLabtoolPrimaryBands_A23987";
                     // Byte 3 (1 byte)
                     // 7/800 MHz
                     trueFieldLayout = new BL.Compile.Core.Ish.Layouts.IntFieldLayout("_7_800_MHz_Primary_Band", TypeCode.Byte, 3, 4, 5); // b4:b5
@@ -705,6 +707,7 @@ namespace ASTRO.ModelTiering.Special
 
                 if ((!this.IsFreon() && !string.IsNullOrEmpty(modelNumber)) || string.IsNullOrEmpty(modelNumber))
                 {
+                    option_SafetyMessage = "RadInfoLabtoolSecondaryBands_A23988";
                     // Byte 4 //
 
                     // 7/800 MHz
@@ -822,6 +825,7 @@ namespace ASTRO.ModelTiering.Special
 
                 if ((!this.IsFreon() && !string.IsNullOrEmpty(modelNumber)) || string.IsNullOrEmpty(modelNumber))
                 {
+                    option_SafetyMessage = "RadInfoLabtoolSecondaryBands_A23988";
                     // Byte 4 //
                     // 7/800 MHz
                     trueFieldLayout = new BL.Compile.Core.Ish.Layouts.IntFieldLayout("_7_800_MHz_Secondary_Band", TypeCode.Byte, 4, 4, 5); // b4:b5

@@ -133,7 +133,10 @@ namespace ASTRO.ModelTiering.Special
         if (this.mte != null)
           this.mte = (CModelTieringEngine)null;
         if (this.m_FcodeTable != null)
+        {
+          this.m_FcodeTable.Dispose();
           this.m_FcodeTable = (FlashcodeTable)null;
+        }
         throw;
       }
       finally

@@ -174,9 +174,10 @@ namespace ASTRO.ModelTiering.Special
             // never reported with any status.
             allOptionCheckResult = allOptionCheckResult.Where(option => !modelDefaultOptions.Contains(option.FeatureID)).ToList();
             // The purchased list without defaults is used here, so a model default that the radio
-            // never bought is not reported as not used.
+            // never bought is not reported as not used. A bought default that the configuration
+            // uses is left out as well, since its entry was dropped above.
             List<Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet> additionalResult = AddRadioPurchasedButConfigurationNotUsedOption(
-                                                                                                radioPurchaseOptionList,
+                                                                                                radioPurchaseOptionList.Where(option => !(modelDefaultOptions.Contains(option) && arg.ConfigurationOptionList.Contains(option))).ToList(),
                                                                                                 allOptionCheckResult);
             allOptionCheckResult.AddRange(additionalResult);
 
@@ -383,8 +384,9 @@ namespace ASTRO.ModelTiering.Special
             bool radioHasRemoteDesktop = configurationOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop);
 
             // Neither remote desktop monitoring nor SmartZone was purchased. Remote desktop in the
-            // configuration is a mismatch. SmartZone is removed from the configuration so it is
-            // not reported a second time by the normal check.
+            // configuration is a mismatch. SmartZone used beside it is removed from the
+            // configuration so the clone failure is not reported a second time by the normal
+            // check; SmartZone used alone is left to the normal check.
             if (!codeplugHasRemoteDesktop && !codeplugHasSmartZone)
             {
                 if (radioHasRemoteDesktop)
@@ -398,7 +400,7 @@ namespace ASTRO.ModelTiering.Special
                     allowCloneSpecialCaseOptions.Add(noteBook1);
                 }
 
-                if (radioHasSmartZone)
+                if (radioHasSmartZone && radioHasRemoteDesktop)
                 {
                     configurationOptionList.Remove((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.SmartZone);
                 }
@@ -531,8 +533,8 @@ namespace ASTRO.ModelTiering.Special
         #region AddBandRelatedOption2ConfigurationOptions
         /// <summary>
         /// Purchased band options are copied into the configuration list, so they are checked as
-        /// used options rather than reported as purchased but not used. An option is added again
-        /// even if the configuration list already holds it.
+        /// used options rather than reported as purchased but not used. An option that the
+        /// configuration list already holds is not added again.
         /// </summary>
         private static void AddBandRelatedOption2ConfigurationOptions(List<int> configurationOptionList, List<int> radioPurchaseOptionList)
         {
@@ -549,6 +551,10 @@ namespace ASTRO.ModelTiering.Special
 
             foreach (int radioPurchaseOptionId in radioPurchaseOptionList)
             {
+                if (configurationOptionList.Contains(radioPurchaseOptionId))
+                {
+                    continue;
+                }
                 if (Array.IndexOf(BandSoftwareVersionOptions, radioPurchaseOptionId) > -1)
                 {
                     configurationOptionList.Add(radioPurchaseOptionId);

@@ -61,9 +61,8 @@ namespace ASTRO.ModelTiering.Special
         public IList<string> GetModelNumberList(ProductFamily productFamily, BLVersion version, string productIdentifier, RegionName region)
         {
             List<String> liststr = new List<string>();
-            // Only the first name of each identifier is matched, and an identifier with an empty
-            // name list would throw here.
-            ProductIdentifier product = ModelTieringEngineFactory.GetInstance().ModelTieringHOptions.ProductIdentifiers.FirstOrDefault(t => t.ProductIdentifierNames[0].name == productIdentifier);
+            // Any name of an identifier is matched, as GetProductIdentifierList lists every name.
+            ProductIdentifier product = ModelTieringEngineFactory.GetInstance().ModelTieringHOptions.ProductIdentifiers.FirstOrDefault(t => t.ProductIdentifierNames.Any(x => x.name == productIdentifier));
 
             if (product == null||product.Models==null)
             {
@@ -278,11 +277,14 @@ namespace ASTRO.ModelTiering.Special
         static Dictionary<MVOEntry, CModelTieringEngine> modelTieringInstanceCache = new Dictionary<MVOEntry, CModelTieringEngine>();
         public bool CheckAliasIsTure(MVOEntry mvo, string aliasName)
         {
-            // This first lookup reads the dictionary without holding the lock, while another
-            // thread may be adding or removing entries inside the lock below.
-            if (modelTieringInstanceCache.ContainsKey(mvo))
-            { //get result from cache
-                return modelTieringInstanceCache[mvo].ModelTieringData.EvaluateOptions(aliasName);
+            // This first lookup holds the lock too, since another thread may be adding or
+            // removing entries inside the lock below.
+            lock (lockObj)
+            {
+                if (modelTieringInstanceCache.ContainsKey(mvo))
+                { //get result from cache
+                    return modelTieringInstanceCache[mvo].ModelTieringData.EvaluateOptions(aliasName);
+                }
             }
             // need lock for this method,due to the CModelTieringEngine may be created repetedly
             lock (lockObj)

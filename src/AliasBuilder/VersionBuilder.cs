@@ -26,8 +26,9 @@ namespace ASTRO.ModelTiering.Special.AliasBuilder
                 aliasDic.Add("SOURCE_CPG_VERSION_LT_6", source_cpg_version_lt_6);
                 aliasDic.Add("SOURCE_CPG_VERSION_LT_11", source_cpg_version_lt_11);
                 aliasDic.Add("SOURCE_CPG_VERSION_LT_17", source_cpg_version_lt_17);
-                // The whole version string also becomes a flag.
-                aliasDic.Add(version, true);
+                // The whole version string also becomes a flag, unless an earlier builder already
+                // added that key.
+                aliasDic.TryAdd(version, true);
             }
             catch
             {

@@ -177,6 +177,10 @@ namespace ASTRO.ModelTiering.Special.Tests
                 { "SecureWide", softwareOtar + B("SecureWideAESAlgorithmEnable_43201", false), "OP_00104_G193_Advanced_Digital_Privacy_Software" },
                 { "ASTRO25FixedNetworkEquipment", L("TrkSysGeneralCoverageType_A7782", "ID_SMARTZONEOMNILINK"), "OP_00384_Smartzone OP_00490_Smartzone_OmniLink" },
                 { "ASTRO25FixedNetworkEquipment", L("TrkSysGeneralCoverageType_A7782", "ID_DISABLED"), "OP_00381_Smartnet" },
+                { "RadioWide", B("RadWideLocationLocationEnable_A8448", true) + B("RadInfoGeneralMotorcycleRadio_A8546", false) + B("ZnChanCfgFPPProtectionFPPEnable_A8142", false), "OP_00256_GPS_Activation" },
+                { "RadioWide", B("RadWideBluetoothBluetoothEnable_A37028", true) + B("RadInfoGeneralMotorcycleRadio_A8546", false), "OP_01135_Bluetooth_HID" },
+                { "DataWide", L("DataWideExternalDataModemType_42843", "ID_PRITATROVML"), "OP_01542_Pritatro_VML_Data_Modem_Tethering" },
+                { "ASTRO25TrunkingSystem", L("TrkPerFeaturesOTARadioAliasType_42854", "ID_DISABLED") + L("TrkSysFeaturesGroupTMSEable_42804", "ID_DISABLED"), "OP_00361_APCO_25_Trunking" },
             };
         }
 
@@ -202,6 +206,7 @@ namespace ASTRO.ModelTiering.Special.Tests
         [InlineData("SmartZone", "RemoteMonitorMSDesktop SmartZone", "RemoteMonitorMSDesktop:MISMATCH" + Trunking + ", RemoteMonitorMSDesktop:NOT_SUPPORTED, SmartZone:NOT_SUPPORTED")]
         [InlineData("RemoteMonitorMSDesktop", "SmartZone", "RemoteMonitorMSDesktop:AVAILABLE")]
         [InlineData("RemoteMonitorMSDesktop SmartZone", "RemoteMonitorMSDesktop", "RemoteMonitorMSDesktop:NOT_SUPPORTED, SmartZone:NOT_USED")]
+        [InlineData("", "SmartZone", "SmartZone:NOT_SUPPORTED")]
         public void RadioOptionCheck_ChecksRemoteDesktopAgainstSmartZone(string purchased, string configuration, string expected)
         {
             Assert.Equal(expected, Check(TestCodeplug.Portable, purchased, configuration));
@@ -217,19 +222,22 @@ namespace ASTRO.ModelTiering.Special.Tests
         }
 
         [Theory]
-        [InlineData("11", "11:NOT_SUPPORTED")]
-        [InlineData("55", "55:NOT_SUPPORTED")]
-        [InlineData("21", "21:NOT_USED")]
-        [InlineData("21 Analogcapability", "21:NOT_SUPPORTED, Analogcapability:NOT_USED")]
-        public void RadioOptionCheck_CopiesPurchasedBandOptionsIntoTheConfiguration(string purchased, string expected)
+        [InlineData("11", "", "11:NOT_SUPPORTED")]
+        [InlineData("11", "11", "11:NOT_SUPPORTED")]
+        [InlineData("55", "", "55:NOT_SUPPORTED")]
+        [InlineData("21", "", "21:NOT_USED")]
+        [InlineData("21 Analogcapability", "", "21:NOT_SUPPORTED, Analogcapability:NOT_USED")]
+        public void RadioOptionCheck_CopiesPurchasedBandOptionsIntoTheConfiguration(string purchased, string configuration, string expected)
         {
-            Assert.Equal(expected, Check(TestCodeplug.Portable, purchased, ""));
+            Assert.Equal(expected, Check(TestCodeplug.Portable, purchased, configuration));
         }
 
-        [Fact]
-        public void RadioOptionCheck_DropsTheModelDefaultsFromTheResult()
+        [Theory]
+        [InlineData("")]
+        [InlineData("OP_00345_P25_Common_Air_Interface")]
+        public void RadioOptionCheck_DropsTheModelDefaultsFromTheResult(string purchased)
         {
-            Assert.Equal("OP_01218_Multikey:MISMATCH" + FlashMismatch, Check(TestCodeplug.Portable, "", "OP_00345_P25_Common_Air_Interface OP_01218_Multikey"));
+            Assert.Equal("OP_01218_Multikey:MISMATCH" + FlashMismatch, Check(TestCodeplug.Portable, purchased, "OP_00345_P25_Common_Air_Interface OP_01218_Multikey"));
         }
     }
 }

@@ -28,7 +28,7 @@ namespace ASTRO.ModelTiering.Special.Tests
         [Theory]
         [InlineData("APX 8500", "R13.00.00", "M25URS9PW1AN")]
         [InlineData("APX 8500", "R16.00.00", "M25URS9PW1AN,M30QSS9PW1AN")]
-        [InlineData("APX 8500 All-Band", "R16.00.00", "")]
+        [InlineData("APX 8500 All-Band", "R16.00.00", "M25URS9PW1AN,M30QSS9PW1AN")]
         public void ModelNumbersAreThoseOfTheIdentifierInRange(string identifier, string version, string expected)
         {
             IList<string> models = selectMVO.GetModelNumberList(ProductFamily.ASTRO25, new BLVersion(version), identifier, RegionName.Global);
