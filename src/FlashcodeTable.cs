@@ -375,8 +375,8 @@ namespace ASTRO.ModelTiering.Special
             }
 
 
-            // This message is shared by every non-Freon primary band entry below, and is set again
-            // there after a Freon block. Each band is told apart by its value, not by its text.
+            // This message is shared by every non-Freon primary band entry below, and each Freon
+            // block sets it back when it ends. Each band is told apart by its value, not by its text.
             option_SafetyMessage = "RadInfoLabtoolPrimaryBands_A23987";
             if (this.IsMobileOrNoMVO())
             {
@@ -436,6 +436,7 @@ namespace ASTRO.ModelTiering.Special
                             trueFieldLayout,
                             gatingConstraint,
                             ASTRO_OptionIDs.OP_Freon_UHF_R2));
+                    option_SafetyMessage = "RadInfoLabtoolPrimaryBands_A23987";
                 }
 
                 // This condition is true for every non-Freon model and also for an empty model
@@ -443,7 +444,6 @@ namespace ASTRO.ModelTiering.Special
                 // the Freon block above are added.
                 if ((!this.IsFreon() && ! string.IsNullOrEmpty(modelNumber)) || string.IsNullOrEmpty(modelNumber))
                 {
-                    option_SafetyMessage = "RadInfoLabtoolPrimaryBands_A23987";
                     // Byte 3 (1 byte)
                     // 7/800 MHz
                     trueFieldLayout = new BL.Compile.Core.Ish.Layouts.IntFieldLayout("_7_800_MHz_Primary_Band", TypeCode.Byte, 3, 4, 5); // b4:b5
@@ -591,6 +591,7 @@ namespace ASTRO.ModelTiering.Special
                             trueFieldLayout,
                             gatingConstraint,
                             ASTRO_OptionIDs.OP_Freon_900_MHz));
+                    option_SafetyMessage = "RadInfoLabtoolPrimaryBands_A23987";
                 }
 
                 // Portables follow the same Freon or empty-model rule as mobiles. The difference
@@ -598,7 +599,6 @@ namespace ASTRO.ModelTiering.Special
                 // the value 7.
                 if ((!this.IsFreon() && !string.IsNullOrEmpty(modelNumber)) || string.IsNullOrEmpty(modelNumber))
                 {
-                    option_SafetyMessage = "RadInfoLabtoolPrimaryBands_A23987";
                     // Byte 3 (1 byte)
                     // 7/800 MHz
                     trueFieldLayout = new BL.Compile.Core.Ish.Layouts.IntFieldLayout("_7_800_MHz_Primary_Band", TypeCode.Byte, 3, 4, 5); // b4:b5
@@ -703,11 +703,11 @@ namespace ASTRO.ModelTiering.Special
                             trueFieldLayout,
                             new OptionGatingConstraint(constraints.IsAESUsedInCpg),
                             ASTRO_OptionIDs.OP_11287_Advanced_Encryption_Standard));
+                    option_SafetyMessage = "RadInfoLabtoolSecondaryBands_A23988";
                 }
 
                 if ((!this.IsFreon() && !string.IsNullOrEmpty(modelNumber)) || string.IsNullOrEmpty(modelNumber))
                 {
-                    option_SafetyMessage = "RadInfoLabtoolSecondaryBands_A23988";
                     // Byte 4 //
 
                     // 7/800 MHz
@@ -821,11 +821,11 @@ namespace ASTRO.ModelTiering.Special
                             trueFieldLayout,
                             new OptionGatingConstraint(constraints.IsDINCPlusUsedInCpg),
                             ASTRO_OptionIDs.OP_11288_Adaptive_Noise_Suppression));
+                    option_SafetyMessage = "RadInfoLabtoolSecondaryBands_A23988";
                 }
 
                 if ((!this.IsFreon() && !string.IsNullOrEmpty(modelNumber)) || string.IsNullOrEmpty(modelNumber))
                 {
-                    option_SafetyMessage = "RadInfoLabtoolSecondaryBands_A23988";
                     // Byte 4 //
                     // 7/800 MHz
                     trueFieldLayout = new BL.Compile.Core.Ish.Layouts.IntFieldLayout("_7_800_MHz_Secondary_Band", TypeCode.Byte, 4, 4, 5); // b4:b5
