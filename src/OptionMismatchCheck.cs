@@ -39,10 +39,10 @@ namespace ASTRO.ModelTiering.Special
                 // even when the calculation throws.
                 table = new FlashcodeTable(Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily.ASTRO);
                 table.InitTable(string.Empty);
-                MinimumOptionCalculator mc = new MinimumOptionCalculator(table);
+                MinimumOptionCalculator calculator = new MinimumOptionCalculator(table);
                 foreach (IRecord record in records)
                 {
-                    Pritatro.CommonCPS.Server.EntityModel.OptionsCollection result = mc.GetUsedOptionsPerRecord(record);
+                    Pritatro.CommonCPS.Server.EntityModel.OptionsCollection result = calculator.GetUsedOptionsPerRecord(record);
                     resultCol.Add(record, result);
                 }
 
@@ -82,12 +82,12 @@ namespace ASTRO.ModelTiering.Special
                 // line. It is disposed after the visitor has walked the whole tree.
                 table = new FlashcodeTable(doc.ProductLine);
                 table.InitTable(string.Empty);
-                MinimumOptionCalculator mc = new MinimumOptionCalculator(table);
+                MinimumOptionCalculator calculator = new MinimumOptionCalculator(table);
 
-                using (GenerateMessageForMismatchedOptionsVisitor gv = new GenerateMessageForMismatchedOptionsVisitor(mismatchedOptionIds, mc))
+                using (GenerateMessageForMismatchedOptionsVisitor visitor = new GenerateMessageForMismatchedOptionsVisitor(mismatchedOptionIds, calculator))
                 {
-                    doc.Root.Accept(gv);
-                    return gv.Msg;
+                    doc.Root.Accept(visitor);
+                    return visitor.Msg;
                 }
             }
             catch (Exception)
@@ -234,10 +234,10 @@ namespace ASTRO.ModelTiering.Special
             foreach (var item in capabilities)
             {
                 // #122513
-                OptionIDDefinition op = new ASTRO_OptionIDDefinition(item.OptionID);
-                OptionDesItem oitem = new OptionDesItem(item.OptionTag, op, Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily.ASTRO);
-                oitem.Visible = true;
-                availableOptions.OptionsList.Add(oitem);
+                OptionIDDefinition optionIdDefinition = new ASTRO_OptionIDDefinition(item.OptionID);
+                OptionDesItem optionItem = new OptionDesItem(item.OptionTag, optionIdDefinition, Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily.ASTRO);
+                optionItem.Visible = true;
+                availableOptions.OptionsList.Add(optionItem);
             }
             // This query is lazy over configurationOptionsList. Both Count() and the loop below
             // enumerate it, so the list must not change between them.
@@ -360,15 +360,15 @@ namespace ASTRO.ModelTiering.Special
             // purchased list gives a mismatch with the motorcycle clone message.
             if (!isPortable)
             {
-                bool radioHasRemoteMonitor = configurationOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMS);
-                bool codeplugHasRemoteMonitor = radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMS);
-                if (radioHasRemoteMonitor && (!codeplugHasRemoteMonitor)) // This combination results in fail 
+                bool configurationUsesRemoteMonitor = configurationOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMS);
+                bool purchasedRemoteMonitor = radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMS);
+                if (configurationUsesRemoteMonitor && (!purchasedRemoteMonitor)) // This combination results in fail 
                 {
                     Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
                     noteBook1.Visible = true;
                     noteBook1.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMS;
                     noteBook1.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)noteBook1.FeatureID).ToString();
-                    noteBook1.Status = radioHasRemoteMonitor ? Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_MISMATCH : Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_NOT_PURCHASED;
+                    noteBook1.Status = configurationUsesRemoteMonitor ? Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_MISMATCH : Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_NOT_PURCHASED;
                     noteBook1.ErrorMessage = RFResourceRepository.RFResources.Unable_to_clone_from_a_Motorcycle_radio; 
                     allowCloneSpecialCaseOptions.Add(noteBook1);
                 }
@@ -377,19 +377,19 @@ namespace ASTRO.ModelTiering.Special
             #endregion
 
             #region Remote Desktop Clone Check
-            bool codeplugHasSmartZone = radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.SmartZone);
-            bool codeplugHasRemoteDesktop = radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop);
+            bool purchasedSmartZone = radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.SmartZone);
+            bool purchasedRemoteDesktop = radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop);
 
-            bool radioHasSmartZone = configurationOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.SmartZone);
-            bool radioHasRemoteDesktop = configurationOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop);
+            bool configurationUsesSmartZone = configurationOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.SmartZone);
+            bool configurationUsesRemoteDesktop = configurationOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop);
 
             // Neither remote desktop monitoring nor SmartZone was purchased. Remote desktop in the
             // configuration is a mismatch. SmartZone used beside it is removed from the
             // configuration so the clone failure is not reported a second time by the normal
             // check; SmartZone used alone is left to the normal check.
-            if (!codeplugHasRemoteDesktop && !codeplugHasSmartZone)
+            if (!purchasedRemoteDesktop && !purchasedSmartZone)
             {
-                if (radioHasRemoteDesktop)
+                if (configurationUsesRemoteDesktop)
                 {
                     Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
                     noteBook1.Visible = true;
@@ -400,7 +400,7 @@ namespace ASTRO.ModelTiering.Special
                     allowCloneSpecialCaseOptions.Add(noteBook1);
                 }
 
-                if (radioHasSmartZone && radioHasRemoteDesktop)
+                if (configurationUsesSmartZone && configurationUsesRemoteDesktop)
                 {
                     configurationOptionList.Remove((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.SmartZone);
                 }
@@ -409,7 +409,7 @@ namespace ASTRO.ModelTiering.Special
             {
                 // SmartZone was purchased but remote desktop was not, while the configuration uses
                 // remote desktop. This gives a mismatch entry.
-                if (radioHasRemoteDesktop && codeplugHasSmartZone && !codeplugHasRemoteDesktop)
+                if (configurationUsesRemoteDesktop && purchasedSmartZone && !purchasedRemoteDesktop)
                 {
                     Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
                     noteBook1.Visible = true;
@@ -423,7 +423,7 @@ namespace ASTRO.ModelTiering.Special
                 // Remote desktop was purchased and the configuration uses SmartZone. Remote
                 // desktop is marked available, and SmartZone is removed so that it is not checked
                 // on its own.
-                if (radioHasSmartZone && codeplugHasRemoteDesktop)
+                if (configurationUsesSmartZone && purchasedRemoteDesktop)
                 {
                     Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
                     noteBook1.Visible = true;
@@ -586,10 +586,10 @@ namespace ASTRO.ModelTiering.Special
         public void AddMismatchOptionsToMVOEntry(Pritatro.CommonCPS.Server.EntityModel.Configuration config, List<Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet> mismatchOptions, Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily productFamily,
             Pritatro.CommonCPS.Server.EntityModel.MVOEntry mvoEntry_WiPCI)
         {
-            Pritatro.CommonCPS.Server.CommonDBConstants.PACType pAC_TYPE_ASTRO = productFamily.Convert();
+            Pritatro.CommonCPS.Server.CommonDBConstants.PACType pacType = productFamily.Convert();
             // The configuration is cast with "as", so it is expected to be an APXConfiguration.
             string modelNumber = (config as Pritatro.CommonCPS.Server.EntityModel.APXConfiguration).OriginalModelNumber;
-            List<Pritatro.CommonCPS.Server.EntityModel.HOption> capabilities = BL.Constructor.Service.MVOHandlerFactory.Instance(pAC_TYPE_ASTRO).GetAvailableFeatureList(
+            List<Pritatro.CommonCPS.Server.EntityModel.HOption> capabilities = BL.Constructor.Service.MVOHandlerFactory.Instance(pacType).GetAvailableFeatureList(
                 new Pritatro.CommonCPS.Server.EntityModel.MVOEntry()
                 {
                     ModelNumber = modelNumber,
