@@ -312,23 +312,23 @@ namespace ASTRO.ModelTiering.Special
                 // #48157
                 if (radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.IvMLP))
                 {
-                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
-                    noteBook1.Visible = true;
-                    noteBook1.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.IvMLP;
-                    noteBook1.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)noteBook1.FeatureID).ToString();
-                    noteBook1.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
-                    allowCloneSpecialCaseOptions.Add(noteBook1);
+                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet feature = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
+                    feature.Visible = true;
+                    feature.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.IvMLP;
+                    feature.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)feature.FeatureID).ToString();
+                    feature.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
+                    allowCloneSpecialCaseOptions.Add(feature);
                 }
 
                 // #48157
                 if (radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.IvGPS))
                 {
-                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
-                    noteBook1.Visible = true;
-                    noteBook1.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.IvGPS;
-                    noteBook1.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)noteBook1.FeatureID).ToString();
-                    noteBook1.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
-                    allowCloneSpecialCaseOptions.Add(noteBook1);
+                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet feature = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
+                    feature.Visible = true;
+                    feature.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.IvGPS;
+                    feature.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)feature.FeatureID).ToString();
+                    feature.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
+                    allowCloneSpecialCaseOptions.Add(feature);
                 }
             }
 
@@ -364,13 +364,13 @@ namespace ASTRO.ModelTiering.Special
                 bool purchasedRemoteMonitor = radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMS);
                 if (configurationUsesRemoteMonitor && (!purchasedRemoteMonitor)) // This combination results in fail 
                 {
-                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
-                    noteBook1.Visible = true;
-                    noteBook1.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMS;
-                    noteBook1.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)noteBook1.FeatureID).ToString();
-                    noteBook1.Status = configurationUsesRemoteMonitor ? Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_MISMATCH : Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_NOT_PURCHASED;
-                    noteBook1.ErrorMessage = RFResourceRepository.RFResources.Unable_to_clone_from_a_Motorcycle_radio; 
-                    allowCloneSpecialCaseOptions.Add(noteBook1);
+                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet feature = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
+                    feature.Visible = true;
+                    feature.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMS;
+                    feature.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)feature.FeatureID).ToString();
+                    feature.Status = configurationUsesRemoteMonitor ? Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_MISMATCH : Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_NOT_PURCHASED;
+                    feature.ErrorMessage = RFResourceRepository.RFResources.Unable_to_clone_from_a_Motorcycle_radio; 
+                    allowCloneSpecialCaseOptions.Add(feature);
                 }
             }
 
@@ -391,13 +391,13 @@ namespace ASTRO.ModelTiering.Special
             {
                 if (configurationUsesRemoteDesktop)
                 {
-                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
-                    noteBook1.Visible = true;
-                    noteBook1.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop;
-                    noteBook1.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)noteBook1.FeatureID).ToString();
-                    noteBook1.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_MISMATCH;
-                    noteBook1.ErrorMessage = RFResourceRepository.RFResources.Unable_to_clone_from_a_trunking; 
-                    allowCloneSpecialCaseOptions.Add(noteBook1);
+                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet feature = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
+                    feature.Visible = true;
+                    feature.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop;
+                    feature.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)feature.FeatureID).ToString();
+                    feature.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_MISMATCH;
+                    feature.ErrorMessage = RFResourceRepository.RFResources.Unable_to_clone_from_a_trunking; 
+                    allowCloneSpecialCaseOptions.Add(feature);
                 }
 
                 if (configurationUsesSmartZone && configurationUsesRemoteDesktop)
@@ -411,13 +411,13 @@ namespace ASTRO.ModelTiering.Special
                 // remote desktop. This gives a mismatch entry.
                 if (configurationUsesRemoteDesktop && purchasedSmartZone && !purchasedRemoteDesktop)
                 {
-                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
-                    noteBook1.Visible = true;
-                    noteBook1.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop;
-                    noteBook1.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)noteBook1.FeatureID).ToString();
-                    noteBook1.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_MISMATCH;
-                    noteBook1.ErrorMessage = RFResourceRepository.RFResources.Unable_to_clone_from_a_trunking; 
-                    allowCloneSpecialCaseOptions.Add(noteBook1);
+                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet feature = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
+                    feature.Visible = true;
+                    feature.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop;
+                    feature.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)feature.FeatureID).ToString();
+                    feature.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_MISMATCH;
+                    feature.ErrorMessage = RFResourceRepository.RFResources.Unable_to_clone_from_a_trunking; 
+                    allowCloneSpecialCaseOptions.Add(feature);
                 }
 
                 // Remote desktop was purchased and the configuration uses SmartZone. Remote
@@ -425,13 +425,13 @@ namespace ASTRO.ModelTiering.Special
                 // on its own.
                 if (configurationUsesSmartZone && purchasedRemoteDesktop)
                 {
-                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet noteBook1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
-                    noteBook1.Visible = true;
-                    noteBook1.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop;
-                    noteBook1.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)noteBook1.FeatureID).ToString();
-                    noteBook1.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
-                    noteBook1.ErrorMessage = string.Empty; 
-                    allowCloneSpecialCaseOptions.Add(noteBook1);
+                    Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet feature = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
+                    feature.Visible = true;
+                    feature.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.RemoteMonitorMSDesktop;
+                    feature.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)feature.FeatureID).ToString();
+                    feature.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
+                    feature.ErrorMessage = string.Empty; 
+                    allowCloneSpecialCaseOptions.Add(feature);
 
                     configurationOptionList.Remove((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.SmartZone); 
                 }
