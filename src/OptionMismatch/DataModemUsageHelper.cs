@@ -32,22 +32,22 @@ namespace ASTRO.ModelTiering.Special.OptionMismatch
         /// </summary>
         private static bool CheckDataModemUsage(IRecord record, string wiredValue, string wirelessValue)
         {
-            IListField DataWideModemConnectionType = record.GetField("DataWideModemConnectionType_43350") as IListField;
-            if (DataWideModemConnectionType == null)
+            IListField connectionType = record.GetField("DataWideModemConnectionType_43350") as IListField;
+            if (connectionType == null)
             {
                 return CheckWiredUsage(record, wiredValue);
             }
-            if (DataWideModemConnectionType.Value == DataWideModemConnectionType_43350_Lov.ID_DISABLED.Key)
+            if (connectionType.Value == DataWideModemConnectionType_43350_Lov.ID_DISABLED.Key)
             {
                 return false;
             }
             else
             {
-                if (DataWideModemConnectionType.Value == DataWideModemConnectionType_43350_Lov.ID_WIRED.Key)
+                if (connectionType.Value == DataWideModemConnectionType_43350_Lov.ID_WIRED.Key)
                 {
                     return CheckWiredUsage(record, wiredValue);
                 }
-                if (DataWideModemConnectionType.Value == DataWideModemConnectionType_43350_Lov.ID_WIRELESS.Key)
+                if (connectionType.Value == DataWideModemConnectionType_43350_Lov.ID_WIRELESS.Key)
                 {
                     return CheckWirelessUsage(record, wirelessValue);
                 }
@@ -59,13 +59,13 @@ namespace ASTRO.ModelTiering.Special.OptionMismatch
         private static bool CheckWiredUsage(IRecord record, string fieldValue)
         {
             // A missing modem-type field counts as not using the modem.
-            IListField dm = record.GetField("DataWideExternalDataModemType_42843") as IListField;
-            if (dm == null)
+            IListField modemTypeField = record.GetField("DataWideExternalDataModemType_42843") as IListField;
+            if (modemTypeField == null)
             {
                 return false;
             }
 
-            return dm.Value == fieldValue;
+            return modemTypeField.Value == fieldValue;
         }
         private static bool CheckWirelessUsage(IRecord record, string fieldValue)
         {
