@@ -39,7 +39,7 @@ namespace ASTRO.ModelTiering.Special
 
         public IList<string> GetProductIdentifierList(ProductFamily productFamily, BLVersion version, RegionName region)
         {
-            List<String> liststr = new List<string>();
+            List<String> identifierNames = new List<string>();
 
             foreach (ProductIdentifier productIdentifier in ModelTieringEngineFactory.GetInstance().ModelTieringHOptions.ProductIdentifiers)
             {
@@ -51,32 +51,32 @@ namespace ASTRO.ModelTiering.Special
                 {
                     foreach (ProductIdentifierName productIdentifierName in productIdentifier.ProductIdentifierNames)
                     {
-                        liststr.Add(productIdentifierName.name);
+                        identifierNames.Add(productIdentifierName.name);
                     }
                 }
             }
-            return liststr;
+            return identifierNames;
         }
 
         public IList<string> GetModelNumberList(ProductFamily productFamily, BLVersion version, string productIdentifier, RegionName region)
         {
-            List<String> liststr = new List<string>();
+            List<String> modelNames = new List<string>();
             // Any name of an identifier is matched, as GetProductIdentifierList lists every name.
             ProductIdentifier product = ModelTieringEngineFactory.GetInstance().ModelTieringHOptions.ProductIdentifiers.FirstOrDefault(t => t.ProductIdentifierNames.Any(x => x.name == productIdentifier));
 
             if (product == null||product.Models==null)
             {
-                return liststr;
+                return modelNames;
             }
             foreach (Model model in product.Models)
             {
                 if (CheckVerionInRange(version, new BLVersion(model.startVersion), new BLVersion(model.endVersion)))
                 {
-                    liststr.Add(model.name);
+                    modelNames.Add(model.name);
                 }
             }
             
-            return liststr;
+            return modelNames;
         }
 
         /// <summary>
@@ -114,11 +114,11 @@ namespace ASTRO.ModelTiering.Special
 
             string productIdentifier = mvoEntry.ModelNumber;
 
-            List<String> strList = ModelTieringEngineFactory.GetInstance(productIdentifier.ToUpperInvariant(),
+            List<String> optionTags = ModelTieringEngineFactory.GetInstance(productIdentifier.ToUpperInvariant(),
                 mvoEntry.Version).GetAvailableOptionForModel();
 
             List<HOption> resultList = new List<HOption>();
-            List<HOption> AllHOptionsList = new List<HOption>();
+            List<HOption> allHOptions = new List<HOption>();
             using (var flashcodeTab = new FlashcodeTable(mvoEntry.Productfamily))
             {
                 // Every tag in the option table is loaded so the engine's tag strings can be
@@ -126,18 +126,18 @@ namespace ASTRO.ModelTiering.Special
                 flashcodeTab.InitTable(productIdentifier);
                 foreach (var option in flashcodeTab.FLASHcode)
                 {
-                    AllHOptionsList.Add(new HOption()
+                    allHOptions.Add(new HOption()
                     {
                         OptionID = option.OptionID.ToString(),
                         OptionTag = option.Name
                     });
                 }
             }
-            foreach (var item in strList)
+            foreach (var item in optionTags)
             {
                 // Engine tags with no table entry are dropped unless the model number is one of
                 // the two pseudo-models, in which case the tag is used as its own ID.
-                var hoption = AllHOptionsList.FirstOrDefault(t => t.OptionTag == item);
+                var hoption = allHOptions.FirstOrDefault(t => t.OptionTag == item);
                 if (hoption != null)
                 {
                     resultList.Add(hoption);
@@ -173,7 +173,7 @@ namespace ASTRO.ModelTiering.Special
 
             // The supported option set is computed before the option code is validated, so it is
             // built even when the code is then rejected.
-            HashSet<string> hset = GetAvailableOptionForSupportedVersion(ProductFamily.ASTRO25);
+            HashSet<string> availableTags = GetAvailableOptionForSupportedVersion(ProductFamily.ASTRO25);
             if (!FlashcodeValidator.Validate(flashCode))
             {
                 throw new CommonException(ModelTieringErrorCode.InvalidFlashCode);
@@ -184,7 +184,7 @@ namespace ASTRO.ModelTiering.Special
             {
                 // An option is returned only when it is both enabled by the option code and
                 // available in the newest supported version.
-                if (hset.Contains(item.Key.OptionTag) 
+                if (availableTags.Contains(item.Key.OptionTag) 
                     &&item.Value)
                 {
                     resultList.Add(item.Key);
@@ -265,8 +265,7 @@ namespace ASTRO.ModelTiering.Special
                 Options=new List<HOption>()
             };
 
-            CModelTieringEngine modelTieringEngine = ModelTieringEngineFactory.GetInstance(mvoEntry);
-            return modelTieringEngine.ModelTieringData.EvaluateOptions(aliasName);
+            return ModelTieringEngineFactory.GetInstance(mvoEntry).ModelTieringData.EvaluateOptions(aliasName);
             
         }
 
@@ -485,16 +484,16 @@ namespace ASTRO.ModelTiering.Special
             {
                 // The cast to IStrField gives null if the field is missing or has another type,
                 // and reading Value would then throw.
-                IStrField mn = recordSet[0].GetField("RadInfoGeneralModelNumber_A8539") as IStrField;
-                mvoEntry.ModelNumber = mn.Value;
-                IIntegerField pi = recordSet[0].GetField("RadInfoLabtoolProductModelIdentifier_A37178") as IIntegerField;
+                IStrField modelNumberField = recordSet[0].GetField("RadInfoGeneralModelNumber_A8539") as IStrField;
+                mvoEntry.ModelNumber = modelNumberField.Value;
+                IIntegerField productIdField = recordSet[0].GetField("RadInfoLabtoolProductModelIdentifier_A37178") as IIntegerField;
 
-                UtilityMack um = new UtilityMack();
+                UtilityMack utilityMack = new UtilityMack();
                 // The identifier is formatted with the invariant culture so the digits do not
                 // depend on the machine's locale.
-                um.ProductModelId = pi.Value.ToString(CultureInfo.InvariantCulture);
+                utilityMack.ProductModelId = productIdField.Value.ToString(CultureInfo.InvariantCulture);
 
-                mvoEntry.ProductIdentifier = um.ProductModelId;
+                mvoEntry.ProductIdentifier = utilityMack.ProductModelId;
             }
             //get flashcode
             recordSet = doc.Root.GetRecSetOfTopLevel("VirtualRadioOptions");
@@ -508,16 +507,16 @@ namespace ASTRO.ModelTiering.Special
             {
                 // Unlike the top-level record sets, this child is not checked for null before
                 // TotalNum is read.
-                IRecSet rs = doc.CurRadio.GetChild("ExtendedFields") as IRecSet;
+                IRecSet extendedFields = doc.CurRadio.GetChild("ExtendedFields") as IRecSet;
 
-                if (rs.TotalNum > 0)
+                if (extendedFields.TotalNum > 0)
                 {
-                    IStrField sspv = rs[0].GetField("RadInfoLabtoolSecurePartitionVersionNumber_A9076") as IStrField;
+                    IStrField partitionVersionField = extendedFields[0].GetField("RadInfoLabtoolSecurePartitionVersionNumber_A9076") as IStrField;
                     // The secure-partition version selects which feature fields are read, so older
                     // radios are never asked for fields they lack.
-                    Dictionary<String,String> FPSFieldValue=GetSpecfiedFieldsValue(doc, GetFPSFieldsName(null, new BLVersion(sspv.Value)));
+                    Dictionary<String,String> fpsFieldValue=GetSpecfiedFieldsValue(doc, GetFPSFieldsName(null, new BLVersion(partitionVersionField.Value)));
                
-                    mvoEntry.Options = GetFPSEnabledOptions(null, FPSFieldValue);
+                    mvoEntry.Options = GetFPSEnabledOptions(null, fpsFieldValue);
                 }
                 
 
