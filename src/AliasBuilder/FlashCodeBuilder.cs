@@ -93,8 +93,8 @@ namespace ASTRO.ModelTiering.Special.AliasBuilder
                                 // it.
                                 if (!optList.ContainsKey(opt.Name) && vituralOption != null && vituralOption.TotalNum != 0)
                                 {
-                                    IField virtualOption = vituralOption[0].GetField(opt.OptionFieldName);
-                                    int optionValue = flashcodeTable.GetFieldValue(virtualOption);
+                                    IField optionField = vituralOption[0].GetField(opt.OptionFieldName);
+                                    int optionValue = flashcodeTable.GetFieldValue(optionField);
 
                                     // This field counts as supported at value 3; the branch below
                                     // still runs and can also set the flag.

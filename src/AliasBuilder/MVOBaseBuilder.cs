@@ -16,7 +16,7 @@ namespace ASTRO.ModelTiering.Special.AliasBuilder
             {
                 return;
             }
-            string modelNumber = (context.mvoEntry).ModelNumber;
+            string modelNumber = context.mvoEntry.ModelNumber;
 
             aliasDic.Add("NOMVO", false);
             aliasDic.Add("ALWAYS", true);
