@@ -129,9 +129,9 @@ namespace ASTRO.ModelTiering.Special.Utility
                 return new KeyValuePair<string, bool>(string.Empty, false);
             }
             // This is read before the model branch, but it only affects the result after both
-            // branches have set myValue.
+            // branches have set inRange.
             string value = FPSFieldsValueDic[key];
-            bool myValue = false;
+            bool inRange = false;
             // The model selects the band rule. One kind of model uses a single range flag. Every
             // other model has to match a pair of primary and secondary bands.
             if (IsFreon(FPSFieldsValueDic[LOV_RadInfoGeneralModelNumber_A8539.Info.TableField]))
@@ -142,7 +142,7 @@ namespace ASTRO.ModelTiering.Special.Utility
                 }
                 // Flag fields hold bool.ToString() text. Only the exact text "True" counts, so
                 // "true", "1" or surrounding spaces all read as false.
-                myValue = FPSFieldsValueDic[LOV_RadInfoLabtoolQA00571UHFRange1_A42594.Info.TableField] == bool.TrueString;
+                inRange = FPSFieldsValueDic[LOV_RadInfoLabtoolQA00571UHFRange1_A42594.Info.TableField] == bool.TrueString;
             }
             else
             {
@@ -157,7 +157,7 @@ namespace ASTRO.ModelTiering.Special.Utility
                 // so both forms are accepted. The primary band must match one of two entries and
                 // the secondary band one of two; for example, a primary of the QA00571 entry with
                 // a secondary of the GA00344 entry gives true.
-                myValue = (priBands == ASTRO.RadioFeatures.Consts.RadInfoLabtoolPrimaryBands_A23987_Lov.ID_GA00342UHFR1HP.Value.ToString()
+                inRange = (priBands == ASTRO.RadioFeatures.Consts.RadInfoLabtoolPrimaryBands_A23987_Lov.ID_GA00342UHFR1HP.Value.ToString()
                            || priBands == ASTRO.RadioFeatures.Consts.RadInfoLabtoolPrimaryBands_A23987_Lov.ID_GA00342UHFR1HP.Key
                            || priBands == ASTRO.RadioFeatures.Consts.RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00571UHFRANGE1.Value.ToString()
                            || priBands == ASTRO.RadioFeatures.Consts.RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00571UHFRANGE1.Key)
@@ -169,7 +169,7 @@ namespace ASTRO.ModelTiering.Special.Utility
             // This uses the non-short-circuit & operator, but both operands are already computed
             // bools, so the result is the same as with &&.
             if (value == bool.TrueString &                    
-                myValue)
+                inRange)
             {
                 return new KeyValuePair<string, bool>("QA03055", true);
             }
