@@ -541,21 +541,21 @@ namespace ASTRO.ModelTiering.Special.Utility
         /// </summary>
         private KeyValuePair<string, bool> International()
         {
-            var key1 = LOV_RadInfoLabtoolProductModelIdentifier_A37178.Info.TableField;
-            var key2 = LOV_RadInfoGeneralModelNumber_A8539.Info.TableField;
+            var pmiKey = LOV_RadInfoLabtoolProductModelIdentifier_A37178.Info.TableField;
+            var modelKey = LOV_RadInfoGeneralModelNumber_A8539.Info.TableField;
 
-            if (!FPSFieldsValueDic.ContainsKey(key1)
-                || !FPSFieldsValueDic.ContainsKey(key2))
+            if (!FPSFieldsValueDic.ContainsKey(pmiKey)
+                || !FPSFieldsValueDic.ContainsKey(modelKey))
             {
                 return new KeyValuePair<string, bool>(string.Empty, false);
             }
 
-            var value1 = FPSFieldsValueDic[key1];
-            var model = FPSFieldsValueDic[key2];
+            var pmiText = FPSFieldsValueDic[pmiKey];
+            var model = FPSFieldsValueDic[modelKey];
             // TryParseEx is the project's own parse helper. Its result when parsing fails is not
             // shown here, so the checks below only compare it against 32, 9 and 10.
-            var pmi = value1.TryParseEx<int>();
-            bool isW29 = false;
+            var pmi = pmiText.TryParseEx<int>();
+            bool isInternational = false;
             // Identifier 32 counts only for models starting with "H92", minus two listed
             // exclusions. This StartsWith call uses the culture-sensitive overload, unlike the
             // ordinal "M30" check below.
@@ -564,19 +564,18 @@ namespace ASTRO.ModelTiering.Special.Utility
                 && model != "H92WCF9PW6AN"
                 && model != "H92WCH9PW7AN")
             {
-                isW29 = true;
+                isInternational = true;
             }
             else if (pmi == 9 || pmi == 10)
             {
                 if (model != "H97TGD9PW1AN"
                     && !model.StartsWith("M30", StringComparison.Ordinal))
                 {
-                    isW29 = true;
+                    isInternational = true;
                 }
             }
 
-            // The flag is named isW29, but the code reported is INTERNATIONAL.
-            return isW29 ? new KeyValuePair<string, bool>("INTERNATIONAL", true) : new KeyValuePair<string, bool>("INTERNATIONAL", false);
+            return isInternational ? new KeyValuePair<string, bool>("INTERNATIONAL", true) : new KeyValuePair<string, bool>("INTERNATIONAL", false);
         }
 
         private KeyValuePair<string, bool> GA00806()
