@@ -633,17 +633,17 @@ namespace ASTRO.ModelTiering.Special.Utility
         /// </summary>
         private KeyValuePair<string, bool> AddDisableEncryptionWhenOpenAndFlashPort()
         {
-            string strKeyLovFieldName = LOV_RadWideLabtoolDisableEncryption_43371.Info.TableField;
-            string strValueLovValue = string.Empty;
+            string key = LOV_RadWideLabtoolDisableEncryption_43371.Info.TableField;
+            string value = string.Empty;
             // TryGetValue does the presence check and the read in a single lookup. A missing field
             // leaves the option out.
-            if (!FPSFieldsValueDic.TryGetValue(strKeyLovFieldName, out strValueLovValue))
+            if (!FPSFieldsValueDic.TryGetValue(key, out value))
             {
                 return new KeyValuePair<string, bool>(string.Empty, false);
             }
-            bool bValue = false;
-            bool.TryParse(strValueLovValue, out bValue);
-            return new KeyValuePair<string, bool>("QA05751", bValue);
+            bool disableEncryption = false;
+            bool.TryParse(value, out disableEncryption);
+            return new KeyValuePair<string, bool>("QA05751", disableEncryption);
         }
 
         private KeyValuePair<string, bool> AddDynamicZoneScanOptionWhenOpenAndFlashPort()
