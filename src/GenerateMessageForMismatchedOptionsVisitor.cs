@@ -31,9 +31,7 @@ namespace ASTRO.ModelTiering.Special
         {
             // Only options in the given mismatched list produce messages; the calculator filters
             // by them.
-            var tempMsg=_calculator.GetMessageForMismatchedOptions(record, _mismatchedOptionIds);
-
-            _msg.AddRange(tempMsg);
+            _msg.AddRange(_calculator.GetMessageForMismatchedOptions(record, _mismatchedOptionIds));
         }
     }
 }

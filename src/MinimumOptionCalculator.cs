@@ -11,11 +11,11 @@ namespace ASTRO.ModelTiering.Special
 {
     public partial class MinimumOptionCalculator
     {
-        HashSet<string> _supporttedOptions = new HashSet<string>();
+        HashSet<string> _supportedOptions = new HashSet<string>();
 
         List<Option> optionslist = new List<Option>();
 
-        Dictionary<string, MustHaveSetsAttribute[]> dic = new Dictionary<string, MustHaveSetsAttribute[]>();
+        Dictionary<string, MustHaveSetsAttribute[]> _attributeCache = new Dictionary<string, MustHaveSetsAttribute[]>();
 
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace ASTRO.ModelTiering.Special
         /// </summary>
         public MinimumOptionCalculator(FlashcodeTable fcodeTable)
         {
-            _supporttedOptions = SelectMVOFactory.CreateInstance(PACType.Any).GetAvailableOptionForSupportedVersion(Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily.ASTRO);
+            _supportedOptions = SelectMVOFactory.CreateInstance(PACType.Any).GetAvailableOptionForSupportedVersion(Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily.ASTRO);
 
             InitOptionsList(fcodeTable);
         }
@@ -48,7 +48,7 @@ namespace ASTRO.ModelTiering.Special
 
         public OptionsCollection GetUsedOptionsPerRecord(IRecord record)
         {
-            OptionsCollection rtn = new OptionsCollection();
+            OptionsCollection usedOptions = new OptionsCollection();
 
             // An option counts as used when any one of its gating constraints both applies to the
             // record and returns true.
@@ -56,20 +56,20 @@ namespace ASTRO.ModelTiering.Special
             {
                 var optionIDString = option.OptionID.ToString();
 
-                foreach (var con in option.IsOptionUsed)
+                foreach (var constraint in option.IsOptionUsed)
                 {
                     // A fresh constraint instance per check keeps record, option id and messages
                     // from leaking between constraints.
                     var instance = new FeatureSetConstraints();
 
-                    if (CanExecute(instance, record, con, optionIDString) && Execute(instance, con, record.Document))
+                    if (CanExecute(instance, record, constraint, optionIDString) && Execute(instance, constraint, record.Document))
                     {
                         // Guards against adding the same option twice if several flashcode
                         // positions list it.
-                        if (rtn.OptionsList.Find(t => t.OptionID.ResourceID == optionIDString) == null)
+                        if (usedOptions.OptionsList.Find(t => t.OptionID.ResourceID == optionIDString) == null)
                         {
                             OptionDesItem optionDesItem = new OptionDesItem(string.Empty, new ASTRO_OptionIDDefinition(optionIDString), Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily.ASTRO);
-                            rtn.OptionsList.Add(optionDesItem);
+                            usedOptions.OptionsList.Add(optionDesItem);
                         }
 
                         break;
@@ -77,16 +77,16 @@ namespace ASTRO.ModelTiering.Special
                 }
             }
 
-            return rtn;
+            return usedOptions;
         }
 
         public List<string> GetMessageForMismatchedOptions(IRecord record, List<ASTRO_OptionIDs> mismatchedOptionIds)
         {
-            List<String> rtn = new List<string>();
+            List<String> messages = new List<string>();
 
             foreach (var option in optionslist)
             {
-                foreach (var con in option.IsOptionUsed)
+                foreach (var constraint in option.IsOptionUsed)
                 {
                     // Each constraint gets its own instance, so each message list holds only that
                     // constraint's messages.
@@ -94,18 +94,18 @@ namespace ASTRO.ModelTiering.Special
 
                     if (mismatchedOptionIds.Contains(option.OptionID))
                     {
-                        if (CanExecute(instance, record, con, option.OptionID.ToString()))
+                        if (CanExecute(instance, record, constraint, option.OptionID.ToString()))
                         {
                             // The result is ignored; only the messages the constraint records are
                             // wanted here.
-                            Execute(instance, con, record.Document);
-                            rtn.AddRange(instance.MsgRepository.RetrieveOptionMismatchMessage());
+                            Execute(instance, constraint, record.Document);
+                            messages.AddRange(instance.MsgRepository.RetrieveOptionMismatchMessage());
                         }
                     }
                 }
             }
 
-            return rtn;
+            return messages;
         }
 
         private bool CanExecute(FeatureSetConstraints instance, IRecord record, OptionGatingConstraint constraint, string optionID)
@@ -114,22 +114,22 @@ namespace ASTRO.ModelTiering.Special
                 return false;
 
             // Options already in the supported set never need gating, so they are skipped.
-            if (_supporttedOptions.Contains(optionID))
+            if (_supportedOptions.Contains(optionID))
                 return false;
 
             MustHaveSetsAttribute[] attrs = null;
 
             // Attribute lookups are cached by method name, so two constraint methods sharing a
             // name share one cached entry.
-            if (dic.ContainsKey(constraint.Method.Name))
+            if (_attributeCache.ContainsKey(constraint.Method.Name))
             {
-                attrs = dic[constraint.Method.Name];
+                attrs = _attributeCache[constraint.Method.Name];
             }
             else
             {
                 attrs = constraint.Method.GetCustomAttributes(typeof(MustHaveSetsAttribute), false) as MustHaveSetsAttribute[];
 
-                dic.Add(constraint.Method.Name, attrs);
+                _attributeCache.Add(constraint.Method.Name, attrs);
             }
 
             if (attrs == null)
@@ -138,13 +138,13 @@ namespace ASTRO.ModelTiering.Special
             // A constraint without MustHaveSets attributes never applies to any record.
             if (attrs.Length > 0)
             {
-                string temp = record.RecSet.Name;
+                string recSetName = record.RecSet.Name;
 
                 foreach (MustHaveSetsAttribute attr in attrs)
                 {
                     // The record's set must match an attribute's name and be a multi-record set;
                     // the first match primes the instance and ends the search.
-                    if (temp == attr.RecSetName && record.RecSet.RecSetType == SetType.multirecord)
+                    if (recSetName == attr.RecSetName && record.RecSet.RecSetType == SetType.multirecord)
                     {
                         instance.SetCurRecord(record);
                         instance.SetCurOptionID(optionID);
