@@ -310,20 +310,20 @@ namespace ASTRO.ModelTiering.Special
         }
 
         /// <summary>
-        /// isInvalided stays false unless the LTE flag is present and set. At most one message is
+        /// isUsed stays false unless the LTE flag is present and set. At most one message is
         /// sent.
         /// </summary>
         [MustHaveSets(RadioName.DataProfiles)]
         internal bool IsLTEUsedInCpg(FeatureSetConstraints instance)
         {
-            bool isInvalided = false;
+            bool isUsed = false;
             IBoolField LTEField = GetFieldWithChecking(instance._curRecord, RFConsts.DataProfLTEEnabled_A42075) as IBoolField;
             if (LTEField != null && LTEField.Value)
             {
                 _msgRepository.SendOptionMismatchMessage(LTEField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
-                isInvalided = true;
+                isUsed = true;
             }
-            return isInvalided;
+            return isUsed;
         }
 
         /// <summary>
@@ -333,8 +333,8 @@ namespace ASTRO.ModelTiering.Special
         [MustHaveSets(RadioName.SecureWide)]
         internal bool IsEnVPNGatewayUsedInCpg_1(FeatureSetConstraints instance)
         {
-            IListField Field= GetFieldWithChecking(instance._curRecord, RFConsts.SecWideGeneralSecureOperation_A9067) as IListField;
-            return Field.StrValueCultureInsensitive == RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_HARDWARE.Key;
+            IListField secureOperationField= GetFieldWithChecking(instance._curRecord, RFConsts.SecWideGeneralSecureOperation_A9067) as IListField;
+            return secureOperationField.StrValueCultureInsensitive == RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_HARDWARE.Key;
         }
 
         /// <summary>
@@ -364,11 +364,11 @@ namespace ASTRO.ModelTiering.Special
         [MustHaveSets(RadioName.SecureWide)]
         internal bool IsMultikeyUsedInCpg(FeatureSetConstraints instance)
         {
-            IListField SecWideGeneralSecureOperation = GetFieldWithChecking(instance._curRecord, RFConsts.SecWideGeneralSecureOperation_A9067) as IListField;
-            IRecSet EncryptionKeyList = instance._curRecord.GetRecSetByAbsOrRelPath(RadioName.EncryptionKeyList);
-            if (SecWideGeneralSecureOperation.Value != RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_DISABLED.Key && EncryptionKeyList.TotalNum > 1)
+            IListField secureOperationField = GetFieldWithChecking(instance._curRecord, RFConsts.SecWideGeneralSecureOperation_A9067) as IListField;
+            IRecSet encryptionKeyList = instance._curRecord.GetRecSetByAbsOrRelPath(RadioName.EncryptionKeyList);
+            if (secureOperationField.Value != RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_DISABLED.Key && encryptionKeyList.TotalNum > 1)
             {
-                _msgRepository.SendOptionMismatchMessage(SecWideGeneralSecureOperation, instance._curOptionID, 
+                _msgRepository.SendOptionMismatchMessage(secureOperationField, instance._curOptionID, 
                     string.Format(CultureInfo.InvariantCulture, Message.SET_FIELD_VALUE_TO, "ID_DISABLED"));
                 return true;
             }
@@ -576,10 +576,10 @@ namespace ASTRO.ModelTiering.Special
         {
             
             // Mixed vote scan enabled on the personality counts as voting scan in use.
-            IBoolField mixedMultiField = GetFieldWithChecking(instance._curRecord, RFConsts.CnvPerFeaturesMixedVoteScanEnable_A38723) as IBoolField;
-            if (mixedMultiField != null && mixedMultiField.Value)
+            IBoolField mixedVoteScanField = GetFieldWithChecking(instance._curRecord, RFConsts.CnvPerFeaturesMixedVoteScanEnable_A38723) as IBoolField;
+            if (mixedVoteScanField != null && mixedVoteScanField.Value)
             {
-                _msgRepository.SendOptionMismatchMessage(mixedMultiField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
+                _msgRepository.SendOptionMismatchMessage(mixedVoteScanField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
                 return true;
             }
             return false;
@@ -624,9 +624,9 @@ namespace ASTRO.ModelTiering.Special
         {
             // A channel ID row counts only when its identifier is enabled and its channel type is
             // ID_TDMA. The first such row ends the loop.
-            foreach (IRecord instanceChannelIDSetting in instance._curRecord.GetRecSetByAbsOrRelPath(RadioName.ASTRO25FNEChannelID)) {
-                IListField channelTypeField = GetFieldWithChecking(instanceChannelIDSetting, RFConsts.TrkSysASTRO25ChannelIDChannelType_A1390) as IListField;
-                IBoolField identifierEnableField = GetFieldWithChecking(instanceChannelIDSetting, RFConsts.TrkSysASTRO25ChannelIDIdentifierEnable_A8222) as IBoolField;
+            foreach (IRecord channelIDSetting in instance._curRecord.GetRecSetByAbsOrRelPath(RadioName.ASTRO25FNEChannelID)) {
+                IListField channelTypeField = GetFieldWithChecking(channelIDSetting, RFConsts.TrkSysASTRO25ChannelIDChannelType_A1390) as IListField;
+                IBoolField identifierEnableField = GetFieldWithChecking(channelIDSetting, RFConsts.TrkSysASTRO25ChannelIDIdentifierEnable_A8222) as IBoolField;
                 if (identifierEnableField != null && identifierEnableField.Value && channelTypeField != null && channelTypeField.Value == RFConsts.TrkSysASTRO25ChannelIDChannelType_A1390_Lov.ID_TDMA.Key)
                 {
                     // Two arguments go into the format: the forbidden value and false for the
@@ -692,11 +692,11 @@ namespace ASTRO.ModelTiering.Special
         internal bool IsADPSwUsedInCpg(FeatureSetConstraints instance)
         {
             IListField secWideGeneralSecureOperationField = GetFieldWithChecking(instance._curRecord, RFConsts.SecWideGeneralSecureOperation_A9067) as IListField;
-            IBoolField typeIIADPEnableField = GetFieldWithChecking(instance._curRecord, RFConsts.SecureWideADPAlgorithmEnable_43200) as IBoolField;
-            IBoolField typeIIAESEnableField = GetFieldWithChecking(instance._curRecord, RFConsts.SecureWideAESAlgorithmEnable_43201) as IBoolField;
+            IBoolField adpEnableField = GetFieldWithChecking(instance._curRecord, RFConsts.SecureWideADPAlgorithmEnable_43200) as IBoolField;
+            IBoolField aesEnableField = GetFieldWithChecking(instance._curRecord, RFConsts.SecureWideAESAlgorithmEnable_43201) as IBoolField;
             if (secWideGeneralSecureOperationField != null && secWideGeneralSecureOperationField.Value == RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_SOFTWARE.Key) {
-                if (typeIIAESEnableField != null && typeIIAESEnableField.Value) {
-                    if (typeIIADPEnableField != null && typeIIADPEnableField.Value) {
+                if (aesEnableField != null && aesEnableField.Value) {
+                    if (adpEnableField != null && adpEnableField.Value) {
                         _msgRepository.SendOptionMismatchMessage(secWideGeneralSecureOperationField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.DROPDOWNLIST_FIELD_VALUE_NOT_TIP, "ID_SOFTWARE"));
                         return true;
                     }
@@ -729,29 +729,29 @@ namespace ASTRO.ModelTiering.Special
         {
             // At most one message. The option ID is read from this object rather than from
             // instance.
-            bool isInvalided = false;
+            bool isUsed = false;
             IBoolField allowOtapField = GetFieldWithChecking(instance._curRecord, RFConsts.TrkSysLabtoolEnable_A8669) as IBoolField;
             if (allowOtapField != null && allowOtapField.Value)
             {
-                isInvalided = true;
+                isUsed = true;
                 _msgRepository.SendOptionMismatchMessage(allowOtapField, _curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
             }           
-            return isInvalided;
+            return isUsed;
         }
 
         [MustHaveSets(RadioName.ConventionalSystem)]
         internal bool IsOtapUsedInCpg_1(FeatureSetConstraints instance)
         {
-            bool isInvalided = false;
-            IBoolField offsetOpen25Enable = GetFieldWithChecking(instance._curRecord, RFConsts.CnvSysDVRSPOP25Enable_A40126) as IBoolField;
-            // isInvalided is always false at this point, so only the field test decides the
+            bool isUsed = false;
+            IBoolField dvrsPop25EnableField = GetFieldWithChecking(instance._curRecord, RFConsts.CnvSysDVRSPOP25Enable_A40126) as IBoolField;
+            // isUsed is always false at this point, so only the field test decides the
             // result.
-            if (!isInvalided && offsetOpen25Enable != null && offsetOpen25Enable.Value)
+            if (!isUsed && dvrsPop25EnableField != null && dvrsPop25EnableField.Value)
             {
-                isInvalided = true;
-                _msgRepository.SendOptionMismatchMessage(offsetOpen25Enable, _curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
+                isUsed = true;
+                _msgRepository.SendOptionMismatchMessage(dvrsPop25EnableField, _curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
             }          
-            return isInvalided;
+            return isUsed;
         }
 
         [MustHaveSets(RadioName.RadioWide)]
@@ -861,10 +861,10 @@ namespace ASTRO.ModelTiering.Special
         internal bool IsAESUsedInCpg(FeatureSetConstraints instance)
         {
             IListField secWideGeneralSecureOperationField = GetFieldWithChecking(instance._curRecord, RFConsts.SecWideGeneralSecureOperation_A9067) as IListField;
-            IBoolField typeIIAESEnableField = GetFieldWithChecking(instance._curRecord, RFConsts.SecureWideAESAlgorithmEnable_43201) as IBoolField;
-            if (typeIIAESEnableField.Value && secWideGeneralSecureOperationField.Value == RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_SOFTWARE.Key)
+            IBoolField aesEnableField = GetFieldWithChecking(instance._curRecord, RFConsts.SecureWideAESAlgorithmEnable_43201) as IBoolField;
+            if (aesEnableField.Value && secWideGeneralSecureOperationField.Value == RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_SOFTWARE.Key)
             {
-                _msgRepository.SendOptionMismatchMessage(typeIIAESEnableField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
+                _msgRepository.SendOptionMismatchMessage(aesEnableField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
                 _msgRepository.SendOptionMismatchMessage(secWideGeneralSecureOperationField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.DROPDOWNLIST_FIELD_VALUE_NOT_TIP, "ID_SOFTWARE"));
                 return true;
             }
