@@ -317,10 +317,10 @@ namespace ASTRO.ModelTiering.Special
         internal bool IsLTEUsedInCpg(FeatureSetConstraints instance)
         {
             bool isUsed = false;
-            IBoolField LTEField = GetFieldWithChecking(instance._curRecord, RFConsts.DataProfLTEEnabled_A42075) as IBoolField;
-            if (LTEField != null && LTEField.Value)
+            IBoolField lteField = GetFieldWithChecking(instance._curRecord, RFConsts.DataProfLTEEnabled_A42075) as IBoolField;
+            if (lteField != null && lteField.Value)
             {
-                _msgRepository.SendOptionMismatchMessage(LTEField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
+                _msgRepository.SendOptionMismatchMessage(lteField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
                 isUsed = true;
             }
             return isUsed;
@@ -344,12 +344,12 @@ namespace ASTRO.ModelTiering.Special
         /// </summary>
         [MustHaveSets(RadioName.SecureWide)]
         internal bool IsOtarMkeyUsedInCpg(FeatureSetConstraints instance) {
-            IBoolField OTAREnable = GetFieldWithChecking(instance._curRecord, RFConsts.SecWideGeneralOTAREnable_A7966) as IBoolField;
+            IBoolField otarEnableField = GetFieldWithChecking(instance._curRecord, RFConsts.SecWideGeneralOTAREnable_A7966) as IBoolField;
             IListField secureOperationField = GetFieldWithChecking(instance._curRecord, RFConsts.SecWideGeneralSecureOperation_A9067) as IListField;
-            IBoolField AESAlgorithmEnable = GetFieldWithChecking(instance._curRecord, RFConsts.SecureWideAESAlgorithmEnable_43201) as IBoolField;
-            if (OTAREnable.Value) {
-                if (secureOperationField.Value == RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_HARDWARE.Key || (secureOperationField.Value == RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_SOFTWARE.Key && AESAlgorithmEnable.Value)) {
-                    _msgRepository.SendOptionMismatchMessage(OTAREnable, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
+            IBoolField aesEnableField = GetFieldWithChecking(instance._curRecord, RFConsts.SecureWideAESAlgorithmEnable_43201) as IBoolField;
+            if (otarEnableField.Value) {
+                if (secureOperationField.Value == RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_HARDWARE.Key || (secureOperationField.Value == RFConsts.SecWideGeneralSecureOperation_A9067_Lov.ID_SOFTWARE.Key && aesEnableField.Value)) {
+                    _msgRepository.SendOptionMismatchMessage(otarEnableField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.SET_BOOLFIELD_VALUE, false));
                     _msgRepository.SendOptionMismatchMessage(secureOperationField, instance._curOptionID, string.Format(CultureInfo.InvariantCulture, Message.DROPDOWNLIST_FIELD_VALUE_NOT_TIP, "ID_HARDWARE"));
                     return true;
                 }
@@ -714,9 +714,9 @@ namespace ASTRO.ModelTiering.Special
         /// includes the field name. A field that is not found comes back as null, and each rule
         /// decides how to handle that.
         /// </summary>
-        private IField GetFieldWithChecking(IRecord record, string FieldName)
+        private IField GetFieldWithChecking(IRecord record, string fieldName)
         {
-            IField field = record.GetField(FieldName);
+            IField field = record.GetField(fieldName);
             if (field != null && field.Document != null && field.Document.IsStatusThatShallNotVisitMVODynamic &&
                 field.IsMVODynamic) {
                     throw new InvalidOperationException("Shall not visit field whose IsMVODynamic==true. " + field.Name);
