@@ -58,24 +58,11 @@ namespace ASTRO.ModelTiering.Special
     protected void Init(PACType pacType, IBLDocument doc, MVOEntry mvo, ActionTypes Action)
     {
       this.isNoMVO = ModelTieringSPLConsts.IsNoMVO(mvo);
-      bool flag = this.SetModelNumber(mvo == null ? string.Empty : mvo.ModelNumber);
-      int num;
+      bool modelNumberAccepted = this.SetModelNumber(mvo == null ? string.Empty : mvo.ModelNumber);
       // Only New and Clone accept a model number that fails the format check; any other action
       // throws. A model number shorter than 12 characters throws inside SetModelNumber for every
       // action.
-      switch (Action)
-      {
-        case ActionTypes.Clone:
-          num = 0;
-          break;
-        case ActionTypes.New:
-          num = 0;
-          break;
-        default:
-          num = (flag ? 0 : 1);
-          break;
-      }
-      if (num != 0)
+      if (Action != ActionTypes.Clone && Action != ActionTypes.New && !modelNumberAccepted)
         throw new CommonException(CommonErrorCode.InvalidArgument);
       this.curDoc = doc;
       IDictionary<string, IRecord> virtualSets = ModelTieringSPLConsts.GetVirtualSets(doc);
@@ -131,11 +118,11 @@ namespace ASTRO.ModelTiering.Special
         // Clears the partly built state before rethrowing, so the object holds no engine or table
         // from a failed build.
         if (this.mte != null)
-          this.mte = (CModelTieringEngine)null;
+          this.mte = null;
         if (this.m_FcodeTable != null)
         {
           this.m_FcodeTable.Dispose();
-          this.m_FcodeTable = (FlashcodeTable)null;
+          this.m_FcodeTable = null;
         }
         throw;
       }
@@ -152,19 +139,19 @@ namespace ASTRO.ModelTiering.Special
 
     public void RemoveNodeFromStructureForPacking(IBLDocument doc)
     {
-      string upperInvariant = this.mte.GetModelNumberType(this.m_strModelNumber).ToUpperInvariant();
+      string modelType = this.mte.GetModelNumberType(this.m_strModelNumber).ToUpperInvariant();
       // Only packing a codeplug of a real model strips the control node of the other model type. A
       // type other than MOBILE or PORTABLE then throws NotSupportedException.
       if (this.isNoMVO || this.actionType != ActionTypes.PackingCodeplug || doc == null)
         return;
-      if (upperInvariant == "MOBILE".ToUpperInvariant())
+      if (modelType == "MOBILE".ToUpperInvariant())
       {
         INode node = (doc.ConfigurationSet as IRecSetInternal).DefRecord.GetNode("PortableControl");
         if (node == null)
           return;
         node.Parent.RecSet.RemoveNodeFromStructureAndRecords(node.Name);
       }
-      else if (upperInvariant == "PORTABLE".ToUpperInvariant())
+      else if (modelType == "PORTABLE".ToUpperInvariant())
       {
         INode node = (doc.ConfigurationSet as IRecSetInternal).DefRecord.GetNode("MobileControl");
         if (node == null)
@@ -177,14 +164,14 @@ namespace ASTRO.ModelTiering.Special
 
     protected void SetVirtualModelFieldsValue(IRecord virtualModelRecord)
     {
-      this.SetFieldValue(virtualModelRecord.GetField("RadInfoGeneralModelNumber_A8539") as IStrField, (object) this.m_strModelNumber, true, true);
+      this.SetFieldValue(virtualModelRecord.GetField("RadInfoGeneralModelNumber_A8539") as IStrField, this.m_strModelNumber, true, true);
 
       // The flags are written as the strings "True" or "False" from bool.ToString.
-      this.SetFieldValue(virtualModelRecord.GetField("RadInfoGeneralIsMobile") as IBoolField, (object)this.utilityMack.IsMobile.ToString(), true, true);
+      this.SetFieldValue(virtualModelRecord.GetField("RadInfoGeneralIsMobile") as IBoolField, this.utilityMack.IsMobile.ToString(), true, true);
       
-      this.SetFieldValue(virtualModelRecord.GetField("RadInfoGeneralIsPortable") as IBoolField, (object)this.utilityMack.IsPortable.ToString(), true, true);
+      this.SetFieldValue(virtualModelRecord.GetField("RadInfoGeneralIsPortable") as IBoolField, this.utilityMack.IsPortable.ToString(), true, true);
       
-      this.SetFieldValue(virtualModelRecord.GetField("RadioInfoGeneralIsFreon") as IBoolField, (object)this.utilityMack.IsFreon.ToString(), true, true);
+      this.SetFieldValue(virtualModelRecord.GetField("RadioInfoGeneralIsFreon") as IBoolField, this.utilityMack.IsFreon.ToString(), true, true);
     }
 
     protected void SetVirtualOptionFieldsValue(IRecord virtualOptionRecord, string flashcode, string modelNumber)
@@ -192,7 +179,7 @@ namespace ASTRO.ModelTiering.Special
       // A NoMVO document keeps its virtual option fields unchanged.
       if (this.isNoMVO)
         return;
-      this.SetFieldValue(virtualOptionRecord.GetField("RadInfoFLASHportFLASHcode_A8132") as IStrField, (object) flashcode, true, true);
+      this.SetFieldValue(virtualOptionRecord.GetField("RadInfoFLASHportFLASHcode_A8132") as IStrField, flashcode, true, true);
       bool flag = false;
       byte[] b = new byte[0];
       FlashcodeDecoder.Decode(flashcode, ref b);
