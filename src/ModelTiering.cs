@@ -181,45 +181,37 @@ namespace ASTRO.ModelTiering.Special
         return;
       this.SetFieldValue(virtualOptionRecord.GetField("RadInfoFLASHportFLASHcode_A8132") as IStrField, flashcode, true, true);
       bool flag = false;
-      byte[] b = new byte[0];
-      FlashcodeDecoder.Decode(flashcode, ref b);
+      byte[] decodedBytes = new byte[0];
+      FlashcodeDecoder.Decode(flashcode, ref decodedBytes);
       // A valid flashcode decodes to 12 bytes, one bit for each position from 1 to 96.
-      if (b == null || b.Length != 12)
+      if (decodedBytes == null || decodedBytes.Length != 12)
       {
         throw new CommonException(CommonErrorCode.FlashcodeLengthError);
       }
       using (FlashcodeTable flashcodeTable = new FlashcodeTable(this.ProductFamily))
       {
         flashcodeTable.InitTable(modelNumber);
-        for (int index1 = 0; index1 < 12; ++index1)
+        for (int byteIndex = 0; byteIndex < 12; ++byteIndex)
         {
-          int num1 = (int) b[index1];
-          for (int index2 = 0; index2 < 8 && !flag; ++index2)
+          int byteValue = decodedBytes[byteIndex];
+          for (int bitIndex = 0; bitIndex < 8 && !flag; ++bitIndex)
           {
             // Positions are 1-based with eight per byte, so byte 2, bit index 3 gives 2 * 8 + 3 +
             // 1 = 20.
-            int position = index1 * 8 + index2 + 1;
+            int position = byteIndex * 8 + bitIndex + 1;
             IList<Option> optionsByPosition = flashcodeTable.FLASHcode.GetOptionsByPosition(position);
             if (optionsByPosition != null)
             {
-              foreach (Option option in (IEnumerable<Option>) optionsByPosition)
+              foreach (Option option in optionsByPosition)
               {
-                INodePath virtualOptionRecordWithoutGeneric = virtualOptionRecord as INodePath;
-                string optionFieldName = option.OptionFieldName;
-                
-                IField field1 = virtualOptionRecordWithoutGeneric.GetField(optionFieldName);
-                
-                int fieldValue = flashcodeTable.GetFieldValue((INode)field1);
+                IField field = (virtualOptionRecord as INodePath).GetField(option.OptionFieldName);
+                int fieldValue = flashcodeTable.GetFieldValue(field);
                 // The option's mask cuts its field value out of the byte; the field is written
                 // only when it differs.
-                int num2 = option.Mask.Apply(num1, MaskApplication.Field);
-                if (fieldValue != num2)
+                int decodedValue = option.Mask.Apply(byteValue, MaskApplication.Field);
+                if (fieldValue != decodedValue)
                 {
-                  INodePath outFlashcodeRecordWithoutGeneric = virtualOptionRecord as INodePath;
-                  string name = option.OptionFieldName;
-                  
-                  IField field2 = outFlashcodeRecordWithoutGeneric.GetField(name);
-                  flashcodeTable.SetFieldValue(field2, num2);
+                  flashcodeTable.SetFieldValue((virtualOptionRecord as INodePath).GetField(option.OptionFieldName), decodedValue);
                 }
               }
             }
@@ -298,12 +290,12 @@ namespace ASTRO.ModelTiering.Special
 
     protected void BuildHOptionList(ref Dictionary<string, bool> optList)
     {
-      bool flag = false;
-      for (int index1 = 0; index1 < 12; ++index1)
+      bool isSet = false;
+      for (int byteIndex = 0; byteIndex < 12; ++byteIndex)
       {
-        for (int index2 = 0; index2 < 8; ++index2)
+        for (int bitIndex = 0; bitIndex < 8; ++bitIndex)
         {
-          int position = index1 * 8 + index2 + 1;
+          int position = byteIndex * 8 + bitIndex + 1;
           IList<Option> optionsByPosition = this.m_FcodeTable.FLASHcode.GetOptionsByPosition(position);
           if (optionsByPosition != null)
           {
@@ -316,28 +308,28 @@ namespace ASTRO.ModelTiering.Special
               if (!optList.ContainsKey(option.Name) && this.curDoc != null && (this.curDoc.Root.GetRecSetOfTopLevel("VirtualRadioOptions") != null && this.curDoc.Root.GetRecSetOfTopLevel("VirtualRadioOptions").TotalNum != 0))
               {
                 IField field = this.curDoc.Root.GetRecSetOfTopLevel("VirtualRadioOptions")[0].GetField(option.OptionFieldName);
-                int fieldValue = this.m_FcodeTable.GetFieldValue((INode) field);
+                int fieldValue = this.m_FcodeTable.GetFieldValue(field);
                 // This field also counts as set when its value is 3, besides the value 1 checked
                 // below.
                 if (option.OptionFieldName == "RadInfoLabtoolQA00569_7800MHZ_A42596" && fieldValue == 3)
-                  flag = true;
+                  isSet = true;
                 // A band field holds a code rather than a flag. The option counts as bought only
                 // when the field equals the code listed for its name in m_dictFreqBand_FCVal, and
                 // is false when its name has no entry.
                 if (option.OptionFieldName == "RadInfoLabtoolPrimaryBands_A23987" || option.OptionFieldName == "RadInfoLabtoolSecondaryBands_A23988")
                 {
-                  int num = 0;
-                  if (this.m_dictFreqBand_FCVal.TryGetValue(option.Name, out num) && fieldValue == num)
-                    flag = true;
+                  int bandCode = 0;
+                  if (this.m_dictFreqBand_FCVal.TryGetValue(option.Name, out bandCode) && fieldValue == bandCode)
+                    isSet = true;
                 }
                 else if (fieldValue == 1)
-                  flag = true;
-                if (flag)
+                  isSet = true;
+                if (isSet)
                   optList.Add(option.Name, true);
                 else
                   optList.Add(option.Name, false);
                 // Reset so one option's result does not carry over to the next.
-                flag = false;
+                isSet = false;
               }
             }
           }
