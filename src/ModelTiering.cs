@@ -783,74 +783,74 @@ namespace ASTRO.ModelTiering.Special
     {
       if (!FlashcodeValidator.Validate(this.m_flashCode) || !this.FindModel(this.m_strModelNumber))
         return false;
-      bool flag1 = false;
-      byte[] b = new byte[0];
-      FlashcodeDecoder.Decode(this.m_flashCode, ref b);
-      if (b == null || b.Length != 12)
+      bool foundUnavailableOption = false;
+      byte[] decodedBytes = new byte[0];
+      FlashcodeDecoder.Decode(this.m_flashCode, ref decodedBytes);
+      if (decodedBytes == null || decodedBytes.Length != 12)
         return false;
-      bool flag2 = true;
+      bool isValid = true;
       using (FlashcodeTable flashcodeTable = new FlashcodeTable(this.ProductFamily))
       {
         flashcodeTable.InitTable(this.m_strModelNumber);
-        int[] numArray1 = new int[96];
-        int[] numArray2 = new int[96];
+        int[] bitsWithoutOptionStart = new int[96];
+        int[] coveredPositions = new int[96];
         // Every flashcode bit must be accounted for. An option the model does not offer may not
         // hold its set value. Each option position must decode to 0 or to the option's own value.
         // A bit set where no option starts must lie inside the span of a wider option.
-        for (int index1 = 0; index1 < 12 && !flag1; ++index1)
+        for (int byteIndex = 0; byteIndex < 12 && !foundUnavailableOption; ++byteIndex)
         {
-          int num1 = (int) b[index1];
-          for (int index2 = 0; index2 < 8 && !flag1; ++index2)
+          int byteValue = decodedBytes[byteIndex];
+          for (int bitIndex = 0; bitIndex < 8 && !foundUnavailableOption; ++bitIndex)
           {
-            int position = index1 * 8 + index2 + 1;
+            int position = byteIndex * 8 + bitIndex + 1;
             IList<Option> optionsByPosition = flashcodeTable.FLASHcode.GetOptionsByPosition(position);
             if (optionsByPosition != null)
             {
-              bool flag3 = false;
-              foreach (Option option in (IEnumerable<Option>) optionsByPosition)
+              bool matchesAnOption = false;
+              foreach (Option option in optionsByPosition)
               {
-                int num2 = option.Mask.Apply(num1, MaskApplication.Field);
-                if (!this.IsOptionAvailableForModel(option.Name) && num2 == option.BitsValue)
+                int decodedValue = option.Mask.Apply(byteValue, MaskApplication.Field);
+                if (!this.IsOptionAvailableForModel(option.Name) && decodedValue == option.BitsValue)
                 {
-                  flag1 = true;
+                  foundUnavailableOption = true;
                   break;
                 }
                 // Marks every position this option's mask covers, so the later bits of a multi-bit
                 // option are not treated as stray bits.
-                for (int index3 = 0; index3 < option.Mask.BitSize; ++index3)
-                  numArray2[position - 1 + index3] = position + index3;
-                if (num2 == 0 || num2 == option.BitsValue)
-                  flag3 = true;
+                for (int offset = 0; offset < option.Mask.BitSize; ++offset)
+                  coveredPositions[position - 1 + offset] = position + offset;
+                if (decodedValue == 0 || decodedValue == option.BitsValue)
+                  matchesAnOption = true;
               }
-              if (!flag3)
-                flag2 = false;
+              if (!matchesAnOption)
+                isValid = false;
             }
             else
             {
-              // BitArray numbers a byte's bits from the least significant one, so index 8 - index2
+              // BitArray numbers a byte's bits from the least significant one, so index 8 - bitIndex
               // - 1 makes position 1 the top bit of byte 0, position 8 its lowest bit and position
               // 9 the top bit of byte 1.
-              BitArray bitArray = new BitArray(new byte[1]{ (byte) num1 });
-              if (bitArray[8 - index2 - 1])
-                numArray1[position - 1] = position;
+              BitArray bitArray = new BitArray(new byte[1]{ (byte) byteValue });
+              if (bitArray[8 - bitIndex - 1])
+                bitsWithoutOptionStart[position - 1] = position;
             }
           }
         }
-        if (flag1)
+        if (foundUnavailableOption)
         {
-          flag2 = false;
+          isValid = false;
         }
         else
         {
-          for (int index = 0; index < numArray1.Length; ++index)
+          for (int index = 0; index < bitsWithoutOptionStart.Length; ++index)
           {
-            int num = numArray1[index];
-            if (num != 0 && Array.IndexOf<int>(numArray2, num) == -1)
-              flag2 = false;
+            int bitPosition = bitsWithoutOptionStart[index];
+            if (bitPosition != 0 && Array.IndexOf<int>(coveredPositions, bitPosition) == -1)
+              isValid = false;
           }
         }
       }
-      return flag2;
+      return isValid;
     }
 
     public bool ValidateFlashcode(List<string> hOptions)
