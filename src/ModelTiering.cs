@@ -905,7 +905,7 @@ namespace ASTRO.ModelTiering.Special
         IList<KeyValuePair<int, ValueChoiceInfo>> valueChoiceMap = (blField as IListField).ValueChoiceMap;
         if (valueChoiceMap == null || valueChoiceMap.Count <= 0)
           return;
-        foreach (KeyValuePair<int, ValueChoiceInfo> keyValuePair in (IEnumerable<KeyValuePair<int, ValueChoiceInfo>>) valueChoiceMap)
+        foreach (KeyValuePair<int, ValueChoiceInfo> keyValuePair in valueChoiceMap)
         {
           // Choices under UIANDRM, RMONLY or OLDVALUE conditions take their visibility from
           // ValueList; all other choices stay visible.
@@ -923,27 +923,27 @@ namespace ASTRO.ModelTiering.Special
     {
       if (!(blField is IStrField))
         return;
-      foreach (KeyValuePair<int, Dictionary<int, string>> keyValuePair in (IEnumerable<KeyValuePair<int, Dictionary<int, string>>>) this.mte.ModelTieringData.DefaultValuesPerRecords)
+      foreach (KeyValuePair<int, Dictionary<int, string>> keyValuePair in this.mte.ModelTieringData.DefaultValuesPerRecords)
       {
         // Keys are copied first because in .NET Framework setting a value through the indexer
         // invalidates an enumerator over Keys. Every record's defaults are converted, not only
         // blField's, so on each call every value is looked up as a resource ID again.
-        foreach (int index in new List<int>((IEnumerable<int>) keyValuePair.Value.Keys))
-          keyValuePair.Value[index] = RFResourceHelper.Instance().GetRFResourceValueByResourceID(keyValuePair.Value[index], (string[]) null);
+        foreach (int index in new List<int>(keyValuePair.Value.Keys))
+          keyValuePair.Value[index] = RFResourceHelper.Instance().GetRFResourceValueByResourceID(keyValuePair.Value[index], null);
       }
     }
 
     protected override void ProcessDefaultValuesPerRecord(IField blField)
     {
-      if (this.IsStructureNode((INode) blField) || blField.DefaultValuePerRecords == null || blField.DefaultValuePerRecords.Count <= 0)
+      if (this.IsStructureNode(blField) || blField.DefaultValuePerRecords == null || blField.DefaultValuePerRecords.Count <= 0)
         return;
       foreach (DefaultValuePerRecordObj perRecordObj in blField.DefaultValuePerRecords)
       {
         foreach (KeyValuePair<int, string> keyValuePair in perRecordObj.DefaultValues)
         {
-          int recNum = (int) ((INode) blField.Parent as IRecord).RecNum;
-          DocMode docMode = ((INode) blField).Document.DocMode;
-          SetType setType = ((INode) blField).Parent.RecSet.RecSetType;
+          int recNum = blField.Parent.RecNum;
+          DocMode docMode = blField.Document.DocMode;
+          SetType setType = blField.Parent.RecSet.RecSetType;
           if (docMode == DocMode.Normal)
           {
             // Normal mode: list sets match the entry key to the record number, and single sets
