@@ -391,16 +391,16 @@ namespace ASTRO.ModelTiering.Special
       try
       {
         this.utilityMack = new UtilityMack();
-        string str = string.Empty;
+        string modelType = string.Empty;
         if (this.mte != null)
-          str = this.mte.GetModelNumberType(this.m_strModelNumber);
+          modelType = this.mte.GetModelNumberType(this.m_strModelNumber);
         else
-          str = !this.IsModelMobile ? "PORTABLE" : "MOBILE";
+          modelType = !this.IsModelMobile ? "PORTABLE" : "MOBILE";
         // Mobile maps to 1, portable to 0 and any other type to 2 for
         // ReinitializeAndSetFlagsBasedOnModel.
-        if (str.ToUpperInvariant() == "MOBILE")
+        if (modelType.ToUpperInvariant() == "MOBILE")
           this.utilityMack.ReinitializeAndSetFlagsBasedOnModel(1);
-        else if (str.ToUpperInvariant() == "PORTABLE")
+        else if (modelType.ToUpperInvariant() == "PORTABLE")
           this.utilityMack.ReinitializeAndSetFlagsBasedOnModel(0);
         else
           this.utilityMack.ReinitializeAndSetFlagsBasedOnModel(2);
@@ -623,13 +623,13 @@ namespace ASTRO.ModelTiering.Special
       {
         string key = keyValuePair.Key;
         List<string[]> defaultValues = keyValuePair.Value;
-        string empty = string.Empty;
+        string value = string.Empty;
         // value holds the third element of the last criterion checked, which is the failing one
         // when validation fails.
-        if (this.ValidatePciOptions(strHostVersion, defaultValues, ref empty))
-          keyValuePairList.Add(new KeyValuePair<string, bool>(key, empty.ToUpperInvariant() == "TRUE"));
+        if (this.ValidatePciOptions(strHostVersion, defaultValues, ref value))
+          keyValuePairList.Add(new KeyValuePair<string, bool>(key, value.ToUpperInvariant() == "TRUE"));
         else if (addValueOnFalse)
-          keyValuePairList.Add(new KeyValuePair<string, bool>(key, empty.ToUpperInvariant() == "FALSE"));
+          keyValuePairList.Add(new KeyValuePair<string, bool>(key, value.ToUpperInvariant() == "FALSE"));
       }
       return keyValuePairList;
     }
@@ -641,15 +641,15 @@ namespace ASTRO.ModelTiering.Special
       // empty list passes with an empty value, which gives false.
       foreach (string[] strArray in defaultValues)
       {
-        string str = strArray[0];
+        string criterionType = strArray[0];
         string strFldValue = strArray[1];
         value = strArray[2].Trim();
-        if (str.Equals("REGION"))
+        if (criterionType.Equals("REGION"))
           flag &= this.IsRegionCriteriaMet(strFldValue);
-        else if (str.Equals("FIRMWARE_VERSION"))
+        else if (criterionType.Equals("FIRMWARE_VERSION"))
           flag &= this.IsFWCriteriaMet(strHostVersion, strFldValue);
         else
-          flag &= this.mte.ModelTieringData.EvaluateOptions(str);
+          flag &= this.mte.ModelTieringData.EvaluateOptions(criterionType);
         if (!flag)
           return false;
       }
@@ -688,29 +688,29 @@ namespace ASTRO.ModelTiering.Special
       int index;
       for (index = 0; !char.IsDigit(PCIFWVersion, index); ++index)
         ;
-      string str3 = PCIFWVersion.Substring(0, index);
-      string str4 = PCIFWVersion.Substring(index);
-      int num = str4.Length / 2 - 1;
-      for (int index1 = 0; index1 < num; ++index1)
-        str4 = str4.Insert((index1 + 1) * 2 + index1, ".");
-      string str5 = str3 + str4;
-      if (PCIFWVersionList.Contains(str5))
+      string prefix = PCIFWVersion.Substring(0, index);
+      string digits = PCIFWVersion.Substring(index);
+      int dotCount = digits.Length / 2 - 1;
+      for (int dot = 0; dot < dotCount; ++dot)
+        digits = digits.Insert((dot + 1) * 2 + dot, ".");
+      string version = prefix + digits;
+      if (PCIFWVersionList.Contains(version))
         return;
-      bool flag = false;
+      bool inserted = false;
       // Inserts before the first larger entry, which keeps the list ascending; duplicates are
       // skipped above.
-      for (int index1 = 0; index1 < PCIFWVersionList.Count; ++index1)
+      for (int listIndex = 0; listIndex < PCIFWVersionList.Count; ++listIndex)
       {
-        if (this.CompareVersion(PCIFWVersionList[index1], str5) > 0)
+        if (this.CompareVersion(PCIFWVersionList[listIndex], version) > 0)
         {
-          PCIFWVersionList.Insert(index1, str5);
-          flag = true;
+          PCIFWVersionList.Insert(listIndex, version);
+          inserted = true;
           break;
         }
       }
-      if (flag)
+      if (inserted)
         return;
-      PCIFWVersionList.Insert(PCIFWVersionList.Count, str5);
+      PCIFWVersionList.Insert(PCIFWVersionList.Count, version);
     }
 
     protected bool IsRegionCriteriaMet(string strRegion)
