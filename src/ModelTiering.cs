@@ -744,9 +744,9 @@ namespace ASTRO.ModelTiering.Special
     {
       version1 = this.StripNonDigitsAtTwoEnds(version1);
       version2 = this.StripNonDigitsAtTwoEnds(version2);
-      int num1 = this.ConvertVersionToInt(version1);
-      int num2 = this.ConvertVersionToInt(version2);
-      return num1 <= num2 ? (num1 != num2 ? -1 : 0) : 1;
+      int value1 = this.ConvertVersionToInt(version1);
+      int value2 = this.ConvertVersionToInt(version2);
+      return value1 <= value2 ? (value1 != value2 ? -1 : 0) : 1;
     }
 
     protected int ConvertVersionToInt(string versionStr)
