@@ -1784,12 +1784,12 @@ namespace ASTRO.ModelTiering.Special
             // The returned instance drives every IsMobile, IsPortable and IsFreon test that
             // InitTable makes. It is replaced each time InitTable runs.
             UtilityMack tempInstance = new UtilityMack();
-            string basePlusUserConfiguredModel = string.Empty;
+            string radioType = string.Empty;
             // With no model number, the radio type is left open. Flag value 2 is passed below and
             // neither "MOBILE" nor "PORTABLE" is chosen.
             if (string.IsNullOrEmpty(modelNumber))
             {
-                basePlusUserConfiguredModel = string.Empty;
+                radioType = string.Empty;
             }
             else
             {
@@ -1797,23 +1797,23 @@ namespace ASTRO.ModelTiering.Special
                 // "unknown" result once a model number is given.
                 if (!ASTRO.RadioFeatures.Utility.UtilityMack.IsPortable(modelNumber))
                 {
-                    basePlusUserConfiguredModel = "MOBILE";
+                    radioType = "MOBILE";
                 }
                 else
                 {
-                    basePlusUserConfiguredModel = "PORTABLE";
+                    radioType = "PORTABLE";
                 }
             }
 
             // The comparison is done on the upper-cased text, but only the two literal values set
             // just above can reach it.
-            if (basePlusUserConfiguredModel.ToUpperInvariant() == "MOBILE")
+            if (radioType.ToUpperInvariant() == "MOBILE")
             {
                 // The flag values used are 1 for mobile, 0 for portable and 2 for a model that was
                 // not given.
                 tempInstance.ReinitializeAndSetFlagsBasedOnModel(1);
             }
-            else if (basePlusUserConfiguredModel.ToUpperInvariant() == "PORTABLE")
+            else if (radioType.ToUpperInvariant() == "PORTABLE")
             {
                 tempInstance.ReinitializeAndSetFlagsBasedOnModel(0);
             }
@@ -1847,17 +1847,17 @@ namespace ASTRO.ModelTiering.Special
         {
             // The result is empty when nothing is found at the position. Otherwise every name is
             // preceded by a space, so the string begins with a space, for example " G51 H38".
-            string ret = string.Empty; 
+            string names = string.Empty; 
             IList<Option> options = fcode.GetOptionsByOffset(bytePos, bitPos);
             if (options != null)
             {
                 foreach (Option opt in options)
                 {
-                    ret = ret + " " + opt.ToString();
+                    names = names + " " + opt.ToString();
                 }
             }
 
-            return ret;
+            return names;
         }
 
 
@@ -1873,7 +1873,7 @@ namespace ASTRO.ModelTiering.Special
         {
             // The result stays false when no option has this name. Callers that need to tell
             // "absent" from "disabled" must read optionFound.
-            bool ret = false;
+            bool enabled = false;
 
             // The name is looked up in the table that InitTable built. The same name can yield a
             // different option, or none, depending on the model number used there.
@@ -1882,14 +1882,14 @@ namespace ASTRO.ModelTiering.Special
             {
                 // optionFound is written on every path, so its incoming value is never read.
                 optionFound = true;
-                ret = this.IsOptionEnabledInFlashcode(opt, flashcode);
+                enabled = this.IsOptionEnabledInFlashcode(opt, flashcode);
             }
             else
             {
                 optionFound = false;
             }           
 
-            return ret;
+            return enabled;
         }
 
         /// <summary>
@@ -1900,7 +1900,7 @@ namespace ASTRO.ModelTiering.Special
         /// <returns></returns>
         public bool IsOptionEnabledInFlashcode(Option opt, string flashcode)
         {
-            bool ret = false;
+            bool enabled = false;
 
             if (opt != null)
             {
@@ -1920,14 +1920,14 @@ namespace ASTRO.ModelTiering.Special
                     // handles uncontiguous options if set up right
                     int bytePos = (opt.Position - 1) / 8;
 
-                    int b = flashcodebytes[bytePos];
+                    int codeByte = flashcodebytes[bytePos];
                     // The masked bits must equal BitsValue exactly, not just be non-zero. This is
                     // what keeps the options that share one position apart. At position 23, for
                     // instance, the values 1, 2, 3, 4, 5, 6, 7 and 8 are each a different primary
                     // band, so only the one whose value matches counts as enabled.
-                    if (opt.Mask.Apply(b, BL.Compile.Core.Ish.Layouts.MaskApplication.And) == opt.BitsValue)
+                    if (opt.Mask.Apply(codeByte, BL.Compile.Core.Ish.Layouts.MaskApplication.And) == opt.BitsValue)
                     {
-                        ret = true;
+                        enabled = true;
                     }
                 }
                 else
@@ -1944,7 +1944,7 @@ namespace ASTRO.ModelTiering.Special
                 throw new ArgumentNullException("opt");
             }
 
-            return ret;
+            return enabled;
         }
 
         /// <summary>
