@@ -2033,21 +2033,21 @@ namespace ASTRO.ModelTiering.Special
             // what if of type INullableField of any appropriate type - need to handle this one with reflection, since we don't want to use "dynamic"
             // but need to be able to interpret INullableField<T> when T is unknown - it could be an integer, decimal or whatever.
             Type fieldType = field.GetType();
-            PropertyInfo value;
-            PropertyInfo def;
+            PropertyInfo valueProperty;
+            PropertyInfo defaultProperty;
             if (fieldType.IsGenericType)
             {
                 // Get the type argument of the class type of the field object(INullableField<T> or a derived type) - then use another Reflection class to get the individual properties
                 Type[] fieldArgs = fieldType.GetGenericArguments();
                 // As in GetFieldValue, the property type is passed in to pick the T-typed Value
                 // and Default when the names are overloaded.
-                value = fieldType.GetProperty("Value", fieldArgs[0]);
-                def = fieldType.GetProperty("Default", fieldArgs[0]);
+                valueProperty = fieldType.GetProperty("Value", fieldArgs[0]);
+                defaultProperty = fieldType.GetProperty("Default", fieldArgs[0]);
             }
             else
             {
-                value = fieldType.GetProperty("Value");
-                def = fieldType.GetProperty("Default");
+                valueProperty = fieldType.GetProperty("Value");
+                defaultProperty = fieldType.GetProperty("Default");
             }
 
             // if we have a non basic type type(like a field of type ICPValue<IList<>> in the model tiering code)
@@ -2064,7 +2064,7 @@ namespace ASTRO.ModelTiering.Special
             {
                 // convert the integer value to the PropertyType - since we have some basic types - this works, it would not have if the 
                 // field instance didnt have properties that were basic types
-                TypeCode typeCode = Type.GetTypeCode(value.PropertyType);
+                TypeCode typeCode = Type.GetTypeCode(valueProperty.PropertyType);
                 // ChangeType converts to the property's basic type. A value that does not fit,
                 // such as 300 for a byte property, throws OverflowException, and a non-basic
                 // property type cannot be converted here.
@@ -2075,9 +2075,9 @@ namespace ASTRO.ModelTiering.Special
             // left as it is. Every other field gets both.
             if (!field.FullName.Contains("%d"))
             {
-                value.SetValue(field, serializedFldValue, null);
+                valueProperty.SetValue(field, serializedFldValue, null);
             }
-            def.SetValue(field, serializedFldValue, null);
+            defaultProperty.SetValue(field, serializedFldValue, null);
         }
 
         internal void Clear()
