@@ -2015,8 +2015,8 @@ namespace ASTRO.ModelTiering.Special
             // what if the field is of type IIntegerField or a derived type?
             if (field is IIntegerField)
             {
-                (field as IIntegerField).Default = Convert.ToInt32(fldValue);
-                (field as IIntegerField).Value = Convert.ToInt32(fldValue);
+                (field as IIntegerField).Default = fldValue;
+                (field as IIntegerField).Value = fldValue;
                 // Integer and decimal fields have both Default and Value set and then return. Only
                 // other field types reach the reflection path below.
                 return;
