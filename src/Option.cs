@@ -21,7 +21,7 @@ namespace ASTRO.ModelTiering.Special {
         string optionFieldName;
         IntMask mask;
         FieldLayout layout;
-        List<OptionGatingConstraint> IsOptionUsedConstraint;
+        List<OptionGatingConstraint> gatingConstraints;
 
         private ASTRO_OptionIDs optionID;
         internal Option(string name, string desc, int fcodePos, ASTRO_OptionIDs optionID) {
@@ -45,7 +45,7 @@ namespace ASTRO.ModelTiering.Special {
             optionFieldName = field;
             positionArray = null;
             mask = (fldLayout as BoolFieldLayout).Mask;
-            IsOptionUsedConstraint = null;
+            gatingConstraints = null;
             layout = fldLayout;
             this.optionID = optionID;
         }
@@ -62,9 +62,9 @@ namespace ASTRO.ModelTiering.Special {
             // A null gate becomes an empty list here, so IsOptionUsed is never null for options
             // built by this constructor.
             if (optionGate != null) {
-                IsOptionUsedConstraint = new List<OptionGatingConstraint> { optionGate };
+                gatingConstraints = new List<OptionGatingConstraint> { optionGate };
             } else {
-                IsOptionUsedConstraint = new List<OptionGatingConstraint>();
+                gatingConstraints = new List<OptionGatingConstraint>();
             }
             layout = fldLayout;
             this.optionID = optionID;
@@ -81,7 +81,7 @@ namespace ASTRO.ModelTiering.Special {
             mask = (fldLayout as BoolFieldLayout).Mask;
             // The caller's list is stored as given, not copied, so later changes to it show
             // through IsOptionUsed. A null argument stays null.
-            IsOptionUsedConstraint = optionGates;
+            gatingConstraints = optionGates;
             layout = fldLayout;
             this.optionID = optionID;
         }
@@ -99,7 +99,7 @@ namespace ASTRO.ModelTiering.Special {
             mask = (fldLayout as IntFieldLayout).Mask;
             // Unlike the single-gate Bool constructor, a null gate here is wrapped as a
             // one-element list holding null.
-            IsOptionUsedConstraint = new List<OptionGatingConstraint> { optionGate };
+            gatingConstraints = new List<OptionGatingConstraint> { optionGate };
             layout = fldLayout;
             this.optionID = optionID;
         }
@@ -114,7 +114,7 @@ namespace ASTRO.ModelTiering.Special {
             mask = (fldLayout as IntFieldLayout).Mask;
             // Options without gating leave IsOptionUsed null, so callers must treat both null and
             // an empty list as having no constraints.
-            IsOptionUsedConstraint = null;
+            gatingConstraints = null;
             layout = fldLayout;
             this.optionID = optionID;
         }
@@ -153,8 +153,8 @@ namespace ASTRO.ModelTiering.Special {
         /// directly rather than copied.
         /// </summary>
         internal List<OptionGatingConstraint> IsOptionUsed {
-            get { return IsOptionUsedConstraint; }
-            set { IsOptionUsedConstraint = value; }
+            get { return gatingConstraints; }
+            set { gatingConstraints = value; }
         }
 
         /// <summary>
