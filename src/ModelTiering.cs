@@ -79,7 +79,7 @@ namespace ASTRO.ModelTiering.Special
       try
       {
         this.BuildCommonAliasDic(this.m_dictAllOptions, this.ProductFamily);
-        List<string> strlistPrimOption = new List<string>();
+        List<string> purchasedOptionTags = new List<string>();
         if (mvo != null && mvo.Options != null)
         {
           foreach (HOption option in mvo.Options)
@@ -89,7 +89,7 @@ namespace ASTRO.ModelTiering.Special
             if (!this.m_dictAllOptions.ContainsKey(option.OptionTag.ToUpperInvariant()))
             {
               this.m_dictAllOptions.Add(option.OptionTag.ToUpperInvariant(), true);
-              strlistPrimOption.Add(option.OptionTag);
+              purchasedOptionTags.Add(option.OptionTag);
             }
           }
         }
@@ -99,7 +99,7 @@ namespace ASTRO.ModelTiering.Special
           // A flashcode is derived from the bought options only when the document has a
           // VirtualRadioOptions set and the entry carried none.
           if (string.IsNullOrEmpty(this.m_flashCode))
-            this.m_flashCode = FlashcodeGenerator.CalculateFlashcodeByHOption(this.m_FcodeTable, strlistPrimOption, this.utilityMack.IsPortable, this.utilityMack.IsFreon);
+            this.m_flashCode = FlashcodeGenerator.CalculateFlashcodeByHOption(this.m_FcodeTable, purchasedOptionTags, this.utilityMack.IsPortable, this.utilityMack.IsFreon);
         }
         else
           this.m_FcodeTable.InitTable(this.m_strModelNumber);
@@ -245,35 +245,35 @@ namespace ASTRO.ModelTiering.Special
 
     protected void AddDynamicOptions(ref Dictionary<string, bool> optList, bool forComparedCodeplug)
     {
-      string s1 = "R05";
-      string s2 = "R06";
-      string s3 = "R11";
-      string s4 = "R17";
-      bool flag1 = false;
-      bool flag2 = false;
-      bool flag3 = false;
+      string versionForLt5 = "R05";
+      string versionForLt6 = "R06";
+      string versionForLt11 = "R11";
+      string versionForLt17 = "R17";
+      bool isLt5 = false;
+      bool isLt6 = false;
+      bool isLt11 = false;
       try
       {
         if (this.actionType == ActionTypes.Upload || this.actionType == ActionTypes.PackingCodeplug)
         {
-          s1 = this.m_strVersion;
-          s2 = this.m_strVersion;
-          s3 = this.m_strVersion;
-          s4 = this.m_strVersion;
+          versionForLt5 = this.m_strVersion;
+          versionForLt6 = this.m_strVersion;
+          versionForLt11 = this.m_strVersion;
+          versionForLt17 = this.m_strVersion;
         }
         // Characters 1 and 2 of the version are the major number. "R09.02.00" gives 9, which sets
         // LT_5 and LT_6 false and LT_11 and LT_17 true. For other actions the defaults R05, R06,
         // R11 and R17 make all of them false.
-        int num1 = s1.Substring(1, 2).TryParseEx<int>();
-        int num2 = s2.Substring(1, 2).TryParseEx<int>();
-        int num3 = s3.Substring(1, 2).TryParseEx<int>();
-        flag1 = num1 < 5;
-        flag2 = num2 < 6;
-        flag3 = num3 < 11;
-        optList.Add("SOURCE_CPG_VERSION_LT_5", flag1);
-        optList.Add("SOURCE_CPG_VERSION_LT_6", flag2);
-        optList.Add("SOURCE_CPG_VERSION_LT_11", flag3);
-        optList.Add("SOURCE_CPG_VERSION_LT_17", s4.Substring(1, 2).TryParseEx<int>() < 17);
+        int majorForLt5 = versionForLt5.Substring(1, 2).TryParseEx<int>();
+        int majorForLt6 = versionForLt6.Substring(1, 2).TryParseEx<int>();
+        int majorForLt11 = versionForLt11.Substring(1, 2).TryParseEx<int>();
+        isLt5 = majorForLt5 < 5;
+        isLt6 = majorForLt6 < 6;
+        isLt11 = majorForLt11 < 11;
+        optList.Add("SOURCE_CPG_VERSION_LT_5", isLt5);
+        optList.Add("SOURCE_CPG_VERSION_LT_6", isLt6);
+        optList.Add("SOURCE_CPG_VERSION_LT_11", isLt11);
+        optList.Add("SOURCE_CPG_VERSION_LT_17", versionForLt17.Substring(1, 2).TryParseEx<int>() < 17);
       }
       catch
       {
@@ -407,11 +407,11 @@ namespace ASTRO.ModelTiering.Special
         if (string.IsNullOrEmpty(this.m_strModelNumber))
           this.utilityMack.IsFreon = false;
         else
-          this.utilityMack.IsFreon = Cache.IsFronModel(this.m_strModelNumber);
+          this.utilityMack.IsFreon = Cache.IsFreonModel(this.m_strModelNumber);
       }
       catch
       {
-        // Any failure, including one in Cache.IsFronModel, becomes this message key and the
+        // Any failure, including one in Cache.IsFreonModel, becomes this message key and the
         // original exception is not kept.
         throw new Exception("ID_UNABLETODETERMINERADIOMODELTYPE");
       }
@@ -571,34 +571,34 @@ namespace ASTRO.ModelTiering.Special
 
     protected int[] NormalizeSoftwareVersion(string strFWVersion)
     {
-      int[] numArray = new int[4];
+      int[] groups = new int[4];
       // Dots are removed and the digits read two at a time, up to four groups, so "R05.10.02"
       // gives 5, 10, 2, 0. A one-digit part shifts the groups: "R5.1" gives 51, 0, 0, 0. An empty
       // string throws at IsDigit.
-      string pszStringValue = strFWVersion.Trim().Replace(".", "");
+      string digits = strFWVersion.Trim().Replace(".", "");
       // A string with no digits ends up as "0" and gives all zeros.
-      while (!char.IsDigit(pszStringValue, 0))
+      while (!char.IsDigit(digits, 0))
       {
-        if (pszStringValue.Length > 1)
-          pszStringValue = pszStringValue.Substring(1);
+        if (digits.Length > 1)
+          digits = digits.Substring(1);
         else
-          pszStringValue = "0";
+          digits = "0";
       }
-      if (pszStringValue != "0")
+      if (digits != "0")
       {
-        for (int index = 0; pszStringValue.Length > 0 && index < numArray.Length; ++index)
+        for (int index = 0; digits.Length > 0 && index < groups.Length; ++index)
         {
-          if (pszStringValue.Length == 1)
-            int.TryParse(pszStringValue.Substring(0, 1), out numArray[index]);
+          if (digits.Length == 1)
+            int.TryParse(digits.Substring(0, 1), out groups[index]);
           else
-            int.TryParse(pszStringValue.Substring(0, 2), out numArray[index]);
-          if (pszStringValue.Length >= 2)
-            pszStringValue = pszStringValue.Substring(2);
+            int.TryParse(digits.Substring(0, 2), out groups[index]);
+          if (digits.Length >= 2)
+            digits = digits.Substring(2);
           else
-            pszStringValue = string.Empty;
+            digits = string.Empty;
         }
       }
-      return numArray;
+      return groups;
     }
 
     public List<string> GetPCIFields()
@@ -618,7 +618,7 @@ namespace ASTRO.ModelTiering.Special
 
     private List<KeyValuePair<string, bool>> GetPCIBitsInternal(string strHostVersion, bool addValueOnFalse)
     {
-      List<KeyValuePair<string, bool>> keyValuePairList = new List<KeyValuePair<string, bool>>();
+      List<KeyValuePair<string, bool>> pciBits = new List<KeyValuePair<string, bool>>();
       foreach (KeyValuePair<string, List<string[]>> keyValuePair in this.mte.PCIFieldsAndUpdateCriteria)
       {
         string key = keyValuePair.Key;
@@ -627,33 +627,33 @@ namespace ASTRO.ModelTiering.Special
         // value holds the third element of the last criterion checked, which is the failing one
         // when validation fails.
         if (this.ValidatePciOptions(strHostVersion, defaultValues, ref value))
-          keyValuePairList.Add(new KeyValuePair<string, bool>(key, value.ToUpperInvariant() == "TRUE"));
+          pciBits.Add(new KeyValuePair<string, bool>(key, value.ToUpperInvariant() == MtfTrueValue));
         else if (addValueOnFalse)
-          keyValuePairList.Add(new KeyValuePair<string, bool>(key, value.ToUpperInvariant() == "FALSE"));
+          pciBits.Add(new KeyValuePair<string, bool>(key, value.ToUpperInvariant() == MtfFalseValue));
       }
-      return keyValuePairList;
+      return pciBits;
     }
 
     private bool ValidatePciOptions(string strHostVersion, List<string[]> defaultValues, ref string value)
     {
-      bool flag = true;
+      bool criteriaMet = true;
       // Each criterion is type, value and result, and the first unmet one stops the check. An
       // empty list passes with an empty value, which gives false.
-      foreach (string[] strArray in defaultValues)
+      foreach (string[] criterion in defaultValues)
       {
-        string criterionType = strArray[0];
-        string strFldValue = strArray[1];
-        value = strArray[2].Trim();
-        if (criterionType.Equals("REGION"))
-          flag &= this.IsRegionCriteriaMet(strFldValue);
-        else if (criterionType.Equals("FIRMWARE_VERSION"))
-          flag &= this.IsFWCriteriaMet(strHostVersion, strFldValue);
+        string criterionType = criterion[0];
+        string strFldValue = criterion[1];
+        value = criterion[2].Trim();
+        if (criterionType.Equals(Region))
+          criteriaMet &= this.IsRegionCriteriaMet(strFldValue);
+        else if (criterionType.Equals(FirmwareVersion))
+          criteriaMet &= this.IsFWCriteriaMet(strHostVersion, strFldValue);
         else
-          flag &= this.mte.ModelTieringData.EvaluateOptions(criterionType);
-        if (!flag)
+          criteriaMet &= this.mte.ModelTieringData.EvaluateOptions(criterionType);
+        if (!criteriaMet)
           return false;
       }
-      return flag;
+      return criteriaMet;
     }
 
     public List<string> GetPCIFirewareVersions()
@@ -661,16 +661,16 @@ namespace ASTRO.ModelTiering.Special
       List<string> PCIFWVersionList = new List<string>();
       foreach (KeyValuePair<string, List<string[]>> keyValuePair in this.mte.PCIFieldsAndUpdateCriteria)
       {
-        foreach (string[] strArray in keyValuePair.Value)
+        foreach (string[] criterion in keyValuePair.Value)
         {
-          string strFWVersion = strArray[1];
-          if (strArray[0].Equals("FIRMWARE_VERSION"))
+          string strFWVersion = criterion[1];
+          if (criterion[0].Equals(FirmwareVersion))
             this.ConstructSortedPCIFWVersionList(ref PCIFWVersionList, strFWVersion);
         }
       }
       // The minimal version is inserted at the front only when no criterion already named it.
-      if (!PCIFWVersionList.Contains("R01.00.00"))
-        PCIFWVersionList.Insert(0, "R01.00.00");
+      if (!PCIFWVersionList.Contains(MinimalCodeplugVersion))
+        PCIFWVersionList.Insert(0, MinimalCodeplugVersion);
       return PCIFWVersionList;
     }
 
@@ -725,19 +725,19 @@ namespace ASTRO.ModelTiering.Special
 
     protected bool IsFWCriteriaMet(string strFWVersion, string strFieldMinHost)
     {
-      bool flag = false;
-      int[] numArray1 = this.NormalizeSoftwareVersion(strFWVersion);
-      int[] numArray2 = this.NormalizeSoftwareVersion(strFieldMinHost);
+      bool isMet = false;
+      int[] hostGroups = this.NormalizeSoftwareVersion(strFWVersion);
+      int[] minimumGroups = this.NormalizeSoftwareVersion(strFieldMinHost);
       // Only the first two groups count: host "R05.10" meets a minimum of "R05.08", and the third
       // group is ignored.
-      if (numArray1[0] >= numArray2[0])
+      if (hostGroups[0] >= minimumGroups[0])
       {
-        if (numArray1[0] > numArray2[0])
-          flag = true;
+        if (hostGroups[0] > minimumGroups[0])
+          isMet = true;
         else
-          flag = numArray1[1] >= numArray2[1];
+          isMet = hostGroups[1] >= minimumGroups[1];
       }
-      return flag;
+      return isMet;
     }
 
     protected int CompareVersion(string version1, string version2)
@@ -751,12 +751,12 @@ namespace ASTRO.ModelTiering.Special
 
     protected int ConvertVersionToInt(string versionStr)
     {
-      int num = 0;
+      int value = 0;
       versionStr = this.StripNonDigitsAtTwoEnds(versionStr);
-      string[] strArray = versionStr.Split('.');
-      for (int index = 0; index < strArray.Length; ++index)
-        num += (int) (strArray[index].TryParseEx<int>() * Math.Pow(100.0, (double) (strArray.Length - index)));
-      return num;
+      string[] parts = versionStr.Split('.');
+      for (int index = 0; index < parts.Length; ++index)
+        value += (int) (parts[index].TryParseEx<int>() * Math.Pow(100.0, (parts.Length - index)));
+      return value;
     }
 
     protected string StripNonDigitsAtTwoEnds(string versionStr)
@@ -855,12 +855,12 @@ namespace ASTRO.ModelTiering.Special
 
     public bool ValidateFlashcode(List<string> hOptions)
     {
-      bool flag = true;
+      bool matches = true;
       // The flashcode regenerated from the given options must equal the stored one character for
       // character.
       if (!FlashcodeGenerator.CalculateFlashcodeByHOption(this.m_FcodeTable, hOptions, this.utilityMack.IsPortable, this.utilityMack.IsFreon).Equals(this.m_flashCode))
-        flag = false;
-      return flag;
+        matches = false;
+      return matches;
     }
 
     internal bool FindModel(string strModelNumber)
