@@ -336,22 +336,22 @@ namespace ASTRO.ModelTiering.Special
             // FleetMapping and DTMF count as available whenever purchased, on any model type.
             if (radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.FleetMapping))
             {
-                Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet paging1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
-                paging1.Visible = true;
-                paging1.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.FleetMapping;
-                paging1.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)paging1.FeatureID).ToString();
-                paging1.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
-                allowCloneSpecialCaseOptions.Add(paging1);
+                Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet feature = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
+                feature.Visible = true;
+                feature.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.FleetMapping;
+                feature.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)feature.FeatureID).ToString();
+                feature.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
+                allowCloneSpecialCaseOptions.Add(feature);
             }
 
             if (radioPurchaseOptionList.Contains((int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.DTMF))
             {
-                Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet paging1 = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
-                paging1.Visible = true;
-                paging1.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.DTMF;
-                paging1.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)paging1.FeatureID).ToString();
-                paging1.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
-                allowCloneSpecialCaseOptions.Add(paging1);
+                Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet feature = new Pritatro.CommonCPS.Server.EntityModel.RadioFeatureSet();
+                feature.Visible = true;
+                feature.FeatureID = (int)Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs.DTMF;
+                feature.FeatureName = ((Pritatro.CommonCPS.Server.CommonDBConstants.ASTRO_OptionIDs)feature.FeatureID).ToString();
+                feature.Status = Pritatro.CommonCPS.Server.CommonDBConstants.RadioFeatureStatus.RFSS_AVAILABLE;
+                allowCloneSpecialCaseOptions.Add(feature);
             }
             #endregion
 
