@@ -1824,7 +1824,7 @@ namespace ASTRO.ModelTiering.Special
 
             if (!string.IsNullOrEmpty(modelNumber))
             {
-                tempInstance.IsFreon = Utility.Cache.IsFronModel(modelNumber);
+                tempInstance.IsFreon = Utility.Cache.IsFreonModel(modelNumber);
             }
             else // if called with an empty model number, assume the strongest conditions(i.e. assume Freon is present)
             {

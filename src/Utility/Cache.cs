@@ -17,7 +17,7 @@ namespace ASTRO.ModelTiering.Special.Utility
                 .Select(model => model.name),
             StringComparer.OrdinalIgnoreCase));
 
-        public static bool IsFronModel(string modelNumber)
+        public static bool IsFreonModel(string modelNumber)
         {
             return freonModels.Value.Contains(modelNumber);
         }

@@ -71,7 +71,7 @@ namespace ASTRO.ModelTiering.Special.Utility
                 AddOneFPSOptionState(res, International);
                 AddOneFPSOptionState(res, AddPASSAlarmFilterCapableOptionWhenOpenAndFlashPort);
                 AddOneFPSOptionState(res, AddTwoKnobCFGOptionWhenOpenAndFlashPort);
-                AddOneFPSOptionState(res, AddAudioEnhacementOptionWhenOpenAndFlashPort);
+                AddOneFPSOptionState(res, AddAudioEnhancementOptionWhenOpenAndFlashPort);
                 AddOneFPSOptionState(res, AddMOSCADACE3600CapableWhenOpenAndFlashPort);
                 AddOneFPSOptionState(res, Add6000P25OptionWhenOpenAndFlashPort);
                 AddOneFPSOptionState(res, AddDynamicZoneScanOptionWhenOpenAndFlashPort);
@@ -110,9 +110,9 @@ namespace ASTRO.ModelTiering.Special.Utility
 
         private bool IsFreon(string modelNumber)
         {
-            // Cache.IsFronModel decides which band rule AddExtendedUHFOptionWhenOpenAndFlashPort
+            // Cache.IsFreonModel decides which band rule AddExtendedUHFOptionWhenOpenAndFlashPort
             // uses for this model number.
-            return Cache.IsFronModel(modelNumber);
+            return Cache.IsFreonModel(modelNumber);
         }
 
         /// <summary>
@@ -291,7 +291,7 @@ namespace ASTRO.ModelTiering.Special.Utility
             return FPSFieldsValueDic[key] == bool.TrueString ? new KeyValuePair<string, bool>("AUDIBLE_EMERGENCY_BEACON_FOR_MOBILE", true) : new KeyValuePair<string, bool>("AUDIBLE_EMERGENCY_BEACON_FOR_MOBILE", false);
         }
 
-        private KeyValuePair<string, bool> AddAudioEnhacementOptionWhenOpenAndFlashPort()
+        private KeyValuePair<string, bool> AddAudioEnhancementOptionWhenOpenAndFlashPort()
         {
             string key = LOV_RadWideLabtoolAudioEnhancement_A42736.Info.TableField;
 
