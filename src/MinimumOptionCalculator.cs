@@ -148,7 +148,6 @@ namespace ASTRO.ModelTiering.Special
                     {
                         instance.SetCurRecord(record);
                         instance.SetCurOptionID(optionID);
-                        instance.SetCurOptionID(optionID);
                         return true;
                     }
                 }
