@@ -61,11 +61,11 @@ namespace ASTRO.ModelTiering.Special.AliasBuilder
             return result;
         }
 
-        protected void BuildHOptionList(string modelNumber, IRecSet vituralOption, Dictionary<string, bool> optList)
+        protected void BuildHOptionList(string modelNumber, IRecSet virtualOptionSet, Dictionary<string, bool> optList)
         {
             // With no virtual option record there is nothing to read values from, so no flash-code
             // flags are added.
-            if (vituralOption == null || vituralOption.TotalNum == 0)
+            if (virtualOptionSet == null || virtualOptionSet.TotalNum == 0)
             {
                 return;
             }
@@ -91,9 +91,9 @@ namespace ASTRO.ModelTiering.Special.AliasBuilder
                                 // An option already in the list is skipped, so the first position
                                 // that names it decides its flag and later positions cannot change
                                 // it.
-                                if (!optList.ContainsKey(opt.Name) && vituralOption != null && vituralOption.TotalNum != 0)
+                                if (!optList.ContainsKey(opt.Name) && virtualOptionSet != null && virtualOptionSet.TotalNum != 0)
                                 {
-                                    IField optionField = vituralOption[0].GetField(opt.OptionFieldName);
+                                    IField optionField = virtualOptionSet[0].GetField(opt.OptionFieldName);
                                     int optionValue = flashcodeTable.GetFieldValue(optionField);
 
                                     // This field counts as supported at value 3; the branch below
