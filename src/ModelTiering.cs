@@ -180,7 +180,6 @@ namespace ASTRO.ModelTiering.Special
       if (this.isNoMVO)
         return;
       this.SetFieldValue(virtualOptionRecord.GetField("RadInfoFLASHportFLASHcode_A8132") as IStrField, flashcode, true, true);
-      bool flag = false;
       byte[] decodedBytes = new byte[0];
       FlashcodeDecoder.Decode(flashcode, ref decodedBytes);
       // A valid flashcode decodes to 12 bytes, one bit for each position from 1 to 96.
@@ -194,7 +193,7 @@ namespace ASTRO.ModelTiering.Special
         for (int byteIndex = 0; byteIndex < 12; ++byteIndex)
         {
           int byteValue = decodedBytes[byteIndex];
-          for (int bitIndex = 0; bitIndex < 8 && !flag; ++bitIndex)
+          for (int bitIndex = 0; bitIndex < 8; ++bitIndex)
           {
             // Positions are 1-based with eight per byte, so byte 2, bit index 3 gives 2 * 8 + 3 +
             // 1 = 20.
